@@ -1,5 +1,3 @@
-using CytaRix.Serialization;
-
 namespace CytaRix.GIS
 {
     /// <summary>
