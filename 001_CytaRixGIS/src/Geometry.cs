@@ -320,12 +320,12 @@ namespace CytaRix.GIS
         /// <returns>Angle between lines in radians, from 0 to 2*PI</returns>
         public double AngleTo(Line line)
         {
-            // Vectors run from Point2 to Point1 in approximate meters. Each longitude is scaled by
-            // the cosine of its own latitude.
-            double dfLine1_X = Point1.EW * Point2D.GetApproxMetersPerLongitude(Point1.NS) - Point2.EW * Point2D.GetApproxMetersPerLongitude(Point2.NS);
+            // Vectors run from Point2 to Point1 in approximate meters. The longitude difference is
+            // scaled at the line's mean latitude.
+            double dfLine1_X = (Point1.EW - Point2.EW) * Point2D.GetApproxMetersPerLongitude((Point1.NS + Point2.NS) / 2);
             double dfLine1_Y = Point1.NS * Point2D.GetApproxMetersPerLatitude() - Point2.NS * Point2D.GetApproxMetersPerLatitude();
 
-            double dfLine2_X = line.Point1.EW * Point2D.GetApproxMetersPerLongitude(line.Point1.NS) - line.Point2.EW * Point2D.GetApproxMetersPerLongitude(line.Point2.NS);
+            double dfLine2_X = (line.Point1.EW - line.Point2.EW) * Point2D.GetApproxMetersPerLongitude((line.Point1.NS + line.Point2.NS) / 2);
             double dfLine2_Y = line.Point1.NS * Point2D.GetApproxMetersPerLatitude() - line.Point2.NS * Point2D.GetApproxMetersPerLatitude();
 
             // The raw difference lies in (-2π, 2π), and the correction below moves it into [0,

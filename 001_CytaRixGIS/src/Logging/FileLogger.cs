@@ -49,6 +49,11 @@ namespace CytaRix.Logging
             LogException(LogSeverity.Error, message, exception);
         }
 
+        public void LogException(LogSeverity severity, Exception exception)
+        {
+            LogException(severity, exception.Message, exception);
+        }
+
         public void Error(string message)
         {
             LogMessage(LogSeverity.Error, message);

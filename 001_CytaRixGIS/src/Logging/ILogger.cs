@@ -18,6 +18,8 @@ namespace CytaRix.Logging
 
         void LogException(string message, Exception exception);
 
+        void LogException(LogSeverity severity, Exception exception);
+
         void Error(string message);
     }
 }

@@ -263,7 +263,7 @@ namespace FenreTor.AppService.RestServices.Clients.Droid
                 // A null result covers every failure path of GetClosestRoadReference: non-success
                 // status, timeout, network error or bad JSON. A response whose Code is not OK is
                 // treated the same way.
-                if (response?.Result != null && response.Result.Code == AppServiceCode.OK)
+                if (response?.Result != null && response.Result.Code == AppServiceCode.Ok)
                 {
                     ClosestVSRDataReceived?.Invoke(response.Result.VSRData);
                     callback?.Invoke(response.Result.VSRData);
