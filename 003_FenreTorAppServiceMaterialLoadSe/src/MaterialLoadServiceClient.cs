@@ -88,15 +88,15 @@ namespace FenreTor.AppService.MaterialLoadServiceConsumer {
         }
         
         public MaterialLoadServiceClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
+                this() {
         }
         
         public MaterialLoadServiceClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(endpointConfigurationName, new System.ServiceModel.EndpointAddress(remoteAddress)) {
         }
         
         public MaterialLoadServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
+                this(new System.ServiceModel.BasicHttpBinding(), remoteAddress) {
         }
         
         public MaterialLoadServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
