@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading.Tasks;
+using FenreTor.AppService.RestServices;
+using FenreTor.AppService.RestServices.ActionPoints;
+using FenreTor.AppService.RestServices.Clients;
+using FenreTor.AppService.RestServices.Clients.Droid;
+using FenreTor.AppService.RestServices.Elrapp;
+using FenreTor.AppService.RestServices.VehicleAppInfo;
+using FenreTor.AppService.RestServices.VehicleExtraData;
+using FenreTor.AppService.RestServices.VehicleProjects;
+using FenreTor.AppService.RestServices.VehicleSessions;
+using Server;
+using Xunit;
+
+public class RestClientTests : IClassFixture<ServerFixture>
+{
+    readonly ServerFixture fixture;
+    StubServer Server => fixture.Server;
+
+    public RestClientTests(ServerFixture fixture)
+    {
+        this.fixture = fixture;
+    }
+
+    Vehicle Vehicle(string number)
+    {
+        lock (Server.State)
+            return Server.State.Vehicle(number);
+    }
+
+    [Fact]
+    public async Task ActionPointImageUpload()
+    {
+        var client = new ActionPointsServiceClient(fixture.Logger) { CurrentVehicleNumber = "1001" };
+        client.SetServiceUrl(Server.ServiceUrlWithoutSlash);
+        var request = new AddActionPointImageRequest { ActionPointId = 12, Uid = Guid.NewGuid(), ImageType = ImageType.After };
+        Assert.Equal(AppServiceCode.Ok, (await client.UploadActionPointImage(request, new byte[] { 0xFF, 0xD8, 0xFF })).Code);
+        lock (Server.State)
+            Assert.Equal((12, 1, 3), (Vehicle("1001").ActionPointImages[0].ActionPointId, Vehicle("1001").ActionPointImages[0].ImageType, Vehicle("1001").ActionPointImages[0].Data.Length));
+        client.CurrentVehicleNumber = "9999";
+        Assert.Null(await client.UploadActionPointImage(request, new byte[] { 1 }));
+    }
+
+    [Fact]
+    public async Task ElrappCalls()
+    {
+        var client = new ElrappRestServiceClient(fixture.Logger) { CurrentVehicleNumber = "1001" };
+        client.SetServiceUrl(Server.ServiceUrl);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetBasicRSchemaForms(59.331, 18.065, 500)).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetRSchemaForm(1)).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetElrappMetadata()).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetElrappContracts()).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.SendElrapp(new AddOrUpdateElrappRequest())).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.UploadElrappAttachment(2, "photo.jpg", new byte[] { 1, 2 }, 48, "image/jpeg")).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetHandlingOfficerGroups()).Code);
+        var road = await client.GetClosestRoadReference(59.3305, 18.0625);
+        Assert.Equal((73, 1352.0), (road.VSRData.Number, road.VSRData.Meter.Value));
+        var closest = ServerFixture.Wait<VSRDataModel>(done => client.GetClosestVSRData(59.3355, 18.051, done));
+        Assert.Equal("K", closest.Category);
+        Assert.Null(ServerFixture.Wait<VSRDataModel>(done => client.GetClosestVSRData(59.5, 18.5, done)));
+        Assert.Null(await client.GetRSchemaForm(99));
+    }
+
+    [Fact]
+    public async Task RoadGraphDownloadReportsProgress()
+    {
+        var client = new RoadGraphServiceClient(fixture.Logger) { CurrentVehicleNumber = "1001" };
+        client.SetServiceUrl(Server.ServiceUrl);
+        var reported = new ConcurrentBag<double>();
+        var progress = new SyncProgress(reported.Add);
+        using var destination = new MemoryStream();
+        long length = await client.DownloadRoadGraphArea(progress, 59.331, 18.065, 1000, destination);
+        Assert.Equal(destination.Length, length);
+        Assert.Contains(1.0, reported);
+        string graph = Encoding.UTF8.GetString(destination.ToArray());
+        Assert.Contains("Ringroad", graph);
+        Assert.DoesNotContain("Tunnel road", graph);
+        client.CurrentVehicleNumber = "9999";
+        Assert.Equal(0, await client.DownloadRoadGraphArea(progress, 59.331, 18.065, 1000, new MemoryStream()));
+    }
+
+    /// <summary>Reports on the calling thread, so the final report is in when the download returns.</summary>
+    sealed class SyncProgress : IProgress<double>
+    {
+        readonly Action<double> report;
+        public SyncProgress(Action<double> report) => this.report = report;
+        public void Report(double value) => report(value);
+    }
+
+    [Fact]
+    public async Task VehicleExtraDataUploads()
+    {
+        var client = new VehicleExtraDataServiceClient(fixture.Logger) { CurrentVehicleNumber = "1002" };
+        client.SetServiceUrl(Server.ServiceUrlWithoutSlash);
+        Assert.Equal(AppServiceCode.Ok, (await client.AddAccelerometerData(new List<AddAccelerometerDataRequest> { new AddAccelerometerDataRequest(), new AddAccelerometerDataRequest() })).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.AddMicrophoneData(new List<AddMicrophoneDataRequest> { new AddMicrophoneDataRequest() })).Code);
+        lock (Server.State)
+            Assert.Equal((2, 1), (Vehicle("1002").AccelerometerData.Count, Vehicle("1002").MicrophoneData.Count));
+        client.CurrentVehicleNumber = "9999";
+        Assert.Null(await client.AddMicrophoneData(new List<AddMicrophoneDataRequest>()));
+    }
+
+    [Fact]
+    public async Task VehicleProjects()
+    {
+        var client = new VehicleProjectServiceClient(fixture.Logger) { CurrentVehicleNumber = "2001" };
+        client.SetServiceUrl(Server.ServiceUrlWithoutSlash);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetVehicleProjects()).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.AddVehicleActiveProjects(new List<AddVehicleActiveProjectsRequest> { new AddVehicleActiveProjectsRequest() })).Code);
+        lock (Server.State)
+            Assert.Single(Vehicle("2001").ActiveProjectRequests);
+        client.CurrentVehicleNumber = "9999";
+        Assert.Null(await client.GetVehicleProjects());
+    }
+
+    [Fact]
+    public async Task VehicleSessionCalls()
+    {
+        var client = new VehicleSessionServiceClient(fixture.Logger) { CurrentVehicleNumber = "2002" };
+        client.SetServiceUrl(Server.ServiceUrl);
+        lock (Server.State)
+            Vehicle("2002").ActiveDevice = Guid.NewGuid();
+        Assert.Equal(AppServiceCode.Ok, (await client.GetActiveVehicleSession()).Code);
+        Assert.Equal(AppServiceCode.NotFound, (await client.GetPreviousAutomaticallyFinishedVehicleSession()).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.GetSprinklerMaterials()).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.FinishVehicleSession(new FinishVehicleSessionRequest())).Code);
+        lock (Server.State)
+            Assert.Null(Vehicle("2002").ActiveDevice);
+        client.CurrentVehicleNumber = "9999";
+        Assert.Null(await client.GetActiveVehicleSession());
+    }
+
+    [Fact]
+    public async Task AppVersionIsReported()
+    {
+        var client = new VehicleAppInfoServiceClient(fixture.Logger) { CurrentVehicleNumber = "1003" };
+        client.SetServiceUrl(Server.ServiceUrl);
+        var request = new AddAppVersionRequest { MobileApp = 0, MobilePlatform = 0, Version = "50704300", Hardware = "Pixel", OSVersion = "14" };
+        Assert.Equal(AppServiceCode.Ok, (await client.AddAppVersion(request)).Code);
+        client.AddAppVersion(0, 0, "50704301", "Pixel", "14");
+        Assert.True(System.Threading.SpinWait.SpinUntil(() => { lock (Server.State) return Vehicle("1003").AppVersions.Count == 2; }, ServerFixture.Timeout));
+        client.CurrentVehicleNumber = "9999";
+        Assert.Equal(AppServiceCode.NotFound, (await client.AddAppVersion(request)).Code);
+    }
+}
