@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Xml;
 using System.Xml.Serialization;
-using CytaRix.Reflection;
 
 
 

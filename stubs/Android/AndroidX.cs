@@ -1,0 +1,209 @@
+// Stand-in for the AndroidX libraries (AppCompat, Core, Fragment) (not the real framework)
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Android.OS;
+using Android.Views;
+using AndroidX.AppCompat.Widget;
+using AndroidX.Fragment.App;
+
+namespace AndroidX.AppCompat.Widget
+{
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context) { }
+        public string Title { get; set; }
+        internal bool HomeAsUp;
+        internal override string Describe() => $"\"{Title}\"" + (HomeAsUp ? " (up)" : "");
+    }
+}
+
+namespace AndroidX.AppCompat.App
+{
+    public class ActionBar : Java.Lang.Object
+    {
+        private readonly Toolbar toolbar;
+        internal ActionBar(Toolbar toolbar) { this.toolbar = toolbar; }
+
+        public string Title { get => toolbar.Title; set => toolbar.Title = value; }
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => toolbar.HomeAsUp = showHomeAsUp;
+        public void Hide() => toolbar.Visibility = ViewStates.Gone;
+        public void Show() => toolbar.Visibility = ViewStates.Visible;
+    }
+
+    public class AppCompatActivity : FragmentActivity
+    {
+        public ActionBar SupportActionBar { get; private set; }
+
+        public void SetSupportActionBar(Toolbar toolbar)
+        {
+            SupportActionBar = toolbar == null ? null : new ActionBar(toolbar) { Title = Title };
+        }
+    }
+
+    public class AlertDialog : Android.App.AlertDialog
+    {
+        protected AlertDialog(Context context) : base(context) { }
+
+        public new class Builder : AlertDialogBuilder<Builder, AlertDialog>
+        {
+            public Builder(Context context) : base(context) { }
+            protected override AlertDialog NewDialog() => new AlertDialog(Context);
+        }
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
+    }
+
+    public static class NotificationCompat
+    {
+        public class Builder : Java.Lang.Object
+        {
+            private readonly Notification notification = new Notification();
+
+            public Builder(Context context, string channelId = null) { notification.ChannelId = channelId; }
+
+            private Builder Set(Action<Notification> set) { set(notification); return this; }
+            public Builder SetContentTitle(string title) => Set(n => n.Title = title);
+            public Builder SetContentText(string text) => Set(n => n.Text = text);
+            public Builder SetChannelId(string channelId) => Set(n => n.ChannelId = channelId);
+            public Builder SetOngoing(bool ongoing) => Set(n => n.Ongoing = ongoing);
+            public Builder SetContentIntent(PendingIntent intent) => Set(n => n.ContentIntent = intent);
+            public Builder SetSmallIcon(int icon) => this;
+            public Builder SetColor(int argb) => this;
+            public Builder SetSound(Android.Net.Uri sound) => this;
+            public Builder SetAutoCancel(bool autoCancel) => this;
+            public Notification Build() => notification.Copy();
+        }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ContextCompat
+    {
+        public static int CheckSelfPermission(Context context, string permission) => (int)context.CheckSelfPermission(permission);
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
+        public static void StartForegroundService(Context context, Intent intent) => context.StartForegroundService(intent);
+    }
+
+    public static class FileProvider
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) =>
+            Android.Net.Uri.Parse($"content://{authority}/{file.Name}");
+    }
+}
+
+namespace AndroidX.Fragment.App
+{
+    public class FragmentActivity : Activity
+    {
+        private FragmentManager fragmentManager;
+        public FragmentManager SupportFragmentManager => fragmentManager ??= new FragmentManager(this);
+    }
+
+    public class FragmentManager : Java.Lang.Object
+    {
+        internal readonly FragmentActivity Host;
+        private readonly List<Fragment> fragments = new List<Fragment>();
+
+        internal FragmentManager(FragmentActivity host) { Host = host; }
+
+        public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
+
+        internal void Add(Fragment fragment, string tag)
+        {
+            fragments.Add(fragment);
+            fragment.Attach(this, tag);
+        }
+
+        internal void Remove(Fragment fragment)
+        {
+            if (fragments.Remove(fragment)) fragment.Detach();
+        }
+    }
+
+    // Commit runs the operations later on the UI thread, as Android does.
+    public class FragmentTransaction : Java.Lang.Object
+    {
+        private readonly FragmentManager manager;
+        private readonly List<Action> operations = new List<Action>();
+
+        internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
+
+        public FragmentTransaction Add(Fragment fragment, string tag) { operations.Add(() => manager.Add(fragment, tag)); return this; }
+        public FragmentTransaction Remove(Fragment fragment) { operations.Add(() => manager.Remove(fragment)); return this; }
+        public int Commit() { manager.Host.D.Looper.Post(CommitNow); return 0; }
+        public int CommitAllowingStateLoss() => Commit();
+        public void CommitNow() { if (!manager.Host.IsDestroyed) operations.ForEach(o => o()); }
+    }
+
+    public class Fragment : Java.Lang.Object
+    {
+        public FragmentActivity Activity { get; private set; }
+        public Context Context => Activity;
+        public FragmentManager FragmentManager { get; private set; }
+        public string Tag { get; private set; }
+        public bool RetainInstance { get; set; }
+        public bool IsAdded => Activity != null;
+        public View View { get; private set; }
+        public LayoutInflater LayoutInflater => Activity.LayoutInflater;
+        public Resources Resources => Activity.Resources;
+        public string GetString(int resId) => Activity.GetString(resId);
+        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException($"Fragment {this} not attached to an activity.");
+
+        public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnDestroy() { }
+
+        internal void Attach(FragmentManager manager, string tag)
+        {
+            FragmentManager = manager;
+            Tag = tag;
+            Activity = manager.Host;
+            OnCreate(null);
+            Created();
+        }
+
+        internal virtual void Created() => View = OnCreateView(LayoutInflater, null, null);
+
+        internal void Detach()
+        {
+            OnDestroy();
+            Activity = null;
+        }
+    }
+
+    public class DialogFragment : Fragment
+    {
+        public bool Cancelable { get; set; } = true;
+        public Dialog Dialog { get; private set; }
+
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
+        public virtual void OnCancel(IDialogInterface dialog) { }
+        public virtual void OnDismiss(IDialogInterface dialog) { }
+        public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
+        public virtual void Dismiss() => Dialog?.Dismiss();
+        public void DismissAllowingStateLoss() => Dismiss();
+
+        internal override void Created()
+        {
+            var dialog = Dialog = OnCreateDialog(null);
+            base.Created();
+            if (View != null) dialog.SetContentView(View);
+            dialog.SetCancelable(Cancelable);
+            dialog.Cancelled = () => OnCancel(dialog);
+            dialog.Dismissed = () => { OnDismiss(dialog); FragmentManager.Remove(this); };
+            dialog.Show();
+        }
+    }
+}

@@ -1,0 +1,366 @@
+// Stand-in for Android.App (not the real framework)
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.App
+{
+    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    public enum StartCommandResult { StickyCompatibility, Sticky, NotSticky, RedeliverIntent }
+
+    [Flags]
+    public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+
+    public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public bool MainLauncher { get; set; }
+        public bool NoHistory { get; set; }
+        public string Name { get; set; }
+        public string Theme { get; set; }
+        public bool Exported { get; set; }
+        public ScreenOrientation ScreenOrientation { get; set; }
+        public ConfigChanges ConfigurationChanges { get; set; }
+        public LaunchMode LaunchMode { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public bool Exported { get; set; }
+        public bool Enabled { get; set; }
+        public string Name { get; set; }
+        public ForegroundService ForegroundServiceType { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+    }
+
+    public class Application : ContextWrapper
+    {
+        public static Context Context => Device.Current?.Application;
+        public virtual void OnCreate() { }
+    }
+
+    public class Activity : ContextWrapper
+    {
+        internal enum State { Created, Resumed, Paused, Stopped, Destroyed }
+
+        internal State Lifecycle;
+        internal Activity Caller;
+        internal int? RequestCode;
+        internal Result ResultCode = Result.Canceled;
+        internal Intent ResultData;
+        internal View ContentView;
+        internal Menu OptionsMenu;
+        private LayoutInflater inflater;
+
+        public Intent Intent { get; set; }
+        public string Title { get; set; }
+        public Application Application => D.Application;
+        public bool IsFinishing { get; private set; }
+        public bool IsDestroyed => Lifecycle == State.Destroyed;
+        public LayoutInflater LayoutInflater => inflater ??= LayoutInflater.From(this);
+        public MenuInflater MenuInflater => new MenuInflater(this);
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
+        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
+        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public virtual void OnBackPressed() => Finish();
+        public virtual void OnConfigurationChanged(Configuration newConfig) { }
+        public void InvalidateOptionsMenu() => OptionsMenu = null;
+
+        public void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
+        public void SetContentView(View view) => ContentView = view;
+        public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
+        public View FindViewById(int id) => ContentView?.FindViewById(id);
+
+        public void RunOnUiThread(Action action)
+        {
+            if (D.Looper.IsCurrentThread) action(); else D.Looper.Post(action);
+        }
+
+        public void StartActivityForResult(Intent intent, int requestCode) => D.StartActivity(this, intent, requestCode);
+        public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
+        public void SetResult(Result resultCode, Intent data = null) { ResultCode = resultCode; ResultData = data; }
+        public void RequestPermissions(string[] permissions, int requestCode) => D.Permissions.Request(this, permissions, requestCode);
+
+        public void Finish()
+        {
+            IsFinishing = true;
+            D.Looper.Post(() => D.Finished(this));
+        }
+
+        internal void Create() { Lifecycle = State.Created; OnCreate(null); }
+        internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+
+        internal void Resume()
+        {
+            if (Lifecycle == State.Resumed || IsDestroyed) return;
+            if (Lifecycle != State.Paused) OnStart();
+            Lifecycle = State.Resumed;
+            OnResume();
+        }
+
+        internal void Pause()
+        {
+            if (Lifecycle != State.Resumed) return;
+            Lifecycle = State.Paused;
+            OnPause();
+        }
+
+        internal void Stop()
+        {
+            Pause();
+            if (Lifecycle != State.Paused) return;
+            Lifecycle = State.Stopped;
+            OnStop();
+        }
+
+        internal void Destroy()
+        {
+            Stop();
+            if (IsDestroyed) return;
+            IsFinishing = true;
+            Lifecycle = State.Destroyed;
+            OnDestroy();
+        }
+    }
+
+    public abstract class Service : ContextWrapper
+    {
+        private int foregroundId;
+
+        public Application Application => D.Application;
+        public abstract IBinder OnBind(Intent intent);
+        public virtual void OnCreate() { }
+        [return: GeneratedEnum]
+        public virtual StartCommandResult OnStartCommand(Intent intent, [GeneratedEnum] StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+        public virtual void OnDestroy() { }
+        public virtual void OnTaskRemoved(Intent rootIntent) { }
+        public virtual void OnConfigurationChanged(Configuration newConfig) { }
+
+        public void StartForeground(int id, Notification notification)
+        {
+            foregroundId = id;
+            D.Notifier.Notify(id, notification);
+        }
+
+        public void StopForeground(bool removeNotification)
+        {
+            if (removeNotification && foregroundId != 0) D.Notifier.Cancel(foregroundId);
+            foregroundId = 0;
+        }
+
+        public void StopSelf() => D.StopService(GetType());
+    }
+
+    public class Dialog : Java.Lang.Object, IDialogInterface
+    {
+        internal string TitleText;
+        internal View ContentView;
+        internal bool IsCancelable = true;
+        internal Action Cancelled, Dismissed;
+
+        public Dialog(Context context) { Context = context; }
+
+        public Context Context { get; }
+        public bool IsShowing { get; internal set; }
+        public event EventHandler CancelEvent;
+        public event EventHandler DismissEvent;
+
+        public void SetTitle(string title) => TitleText = title;
+        public void SetContentView(View view) => ContentView = view;
+        public void SetCancelable(bool flag) => IsCancelable = flag;
+        public void SetCanceledOnTouchOutside(bool cancel) { }
+        public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
+
+        public void Show()
+        {
+            if (IsShowing) return;
+            Context.D.ShowDialog(this);
+            IsShowing = true;
+        }
+
+        public void Dismiss()
+        {
+            if (!IsShowing) return;
+            IsShowing = false;
+            Context.D.HideDialog(this);
+            DismissEvent?.Invoke(this, EventArgs.Empty);
+            Dismissed?.Invoke();
+        }
+
+        public void Cancel()
+        {
+            if (!IsShowing) return;
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+            Cancelled?.Invoke();
+            Dismiss();
+        }
+    }
+
+    public class AlertDialog : Dialog
+    {
+        internal string MessageText;
+        internal readonly Button[] Buttons = new Button[3];
+        internal string[] Items;
+        internal EventHandler<DialogClickEventArgs> ItemsHandler;
+
+        protected AlertDialog(Context context) : base(context) { }
+
+        public void SetMessage(string message) => MessageText = message;
+        public void SetView(View view) => ContentView = view;
+        public Button GetButton(int whichButton) => Buttons[-1 - whichButton];
+
+        public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            var button = new Button(Context) { Text = text };
+            button.Click += (s, e) => { handler?.Invoke(this, new DialogClickEventArgs(whichButton)); Dismiss(); };
+            Buttons[-1 - whichButton] = button;
+        }
+
+        internal void PickItem(int position)
+        {
+            ItemsHandler?.Invoke(this, new DialogClickEventArgs(position));
+            Dismiss();
+        }
+
+        public class Builder : AlertDialogBuilder<Builder, AlertDialog>
+        {
+            public Builder(Context context) : base(context) { }
+            protected override AlertDialog NewDialog() => new AlertDialog(Context);
+        }
+    }
+
+    public abstract class AlertDialogBuilder<TBuilder, TDialog> : Java.Lang.Object
+        where TBuilder : AlertDialogBuilder<TBuilder, TDialog> where TDialog : AlertDialog
+    {
+        private readonly List<Action<TDialog>> steps = new List<Action<TDialog>>();
+
+        protected AlertDialogBuilder(Context context) { Context = context; }
+
+        public Context Context { get; }
+        protected abstract TDialog NewDialog();
+        private TBuilder Step(Action<TDialog> step) { steps.Add(step); return (TBuilder)this; }
+
+        public TBuilder SetTitle(string title) => Step(d => d.SetTitle(title));
+        public TBuilder SetTitle(int titleId) => SetTitle(Context.GetString(titleId));
+        public TBuilder SetMessage(string message) => Step(d => d.SetMessage(message));
+        public TBuilder SetView(View view) => Step(d => d.SetView(view));
+        public TBuilder SetIcon(int iconId) => (TBuilder)this;
+        public TBuilder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
+        public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Positive, text, handler));
+        public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Negative, text, handler));
+        public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton((int)DialogButtonType.Neutral, text, handler));
+        public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Step(d => { d.Items = items; d.ItemsHandler = handler; });
+
+        public TDialog Create()
+        {
+            var dialog = NewDialog();
+            steps.ForEach(s => s(dialog));
+            return dialog;
+        }
+
+        public TDialog Show()
+        {
+            var dialog = Create();
+            dialog.Show();
+            return dialog;
+        }
+    }
+
+    public enum NotificationImportance { None, Min, Low, Default, High, Max }
+
+    public enum NotificationVisibility { Secret = -1, Private = 0, Public = 1 }
+
+    public class Notification : Java.Lang.Object
+    {
+        internal string Title, Text, ChannelId;
+        internal bool Ongoing;
+        internal PendingIntent ContentIntent;
+
+        internal Notification Copy() => (Notification)MemberwiseClone();
+        public override string ToString() => $"[{ChannelId}] {Title}: {Text}" + (Ongoing ? " (ongoing)" : "");
+    }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; }
+        public string Description { get; set; }
+        public Android.Graphics.Color LightColor { get; set; }
+        public NotificationVisibility LockscreenVisibility { get; set; }
+        public void SetVibrationPattern(long[] pattern) { }
+        public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes) { }
+    }
+
+    // Notifications as the device shows them; on API 26+ only in a created channel, on API 33+ only with POST_NOTIFICATIONS.
+    public class NotificationManager : Java.Lang.Object
+    {
+        internal Device Dev;
+        internal readonly Dictionary<int, Notification> Shown = new Dictionary<int, Notification>();
+        private readonly HashSet<string> channels = new HashSet<string>();
+
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (Shown) channels.Add(channel.Id); }
+
+        public void Notify(int id, Notification notification)
+        {
+            lock (Shown)
+            {
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !channels.Contains(notification.ChannelId ?? ""))
+                    Dev.Log($"notification {id} dropped: no channel '{notification.ChannelId}'");
+                else if (Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu && !Dev.Permissions.Check("android.permission.POST_NOTIFICATIONS"))
+                    Dev.Log($"notification {id} not shown: POST_NOTIFICATIONS not granted");
+                else
+                    Shown[id] = notification;
+            }
+        }
+
+        public void Cancel(int id) { lock (Shown) Shown.Remove(id); }
+        public void CancelAll() { lock (Shown) Shown.Clear(); }
+    }
+
+    [Flags]
+    public enum PendingIntentFlags { Mutable = 0x2000000, Immutable = 0x4000000, UpdateCurrent = 0x8000000, CancelCurrent = 0x10000000, OneShot = 0x40000000 }
+
+    public class PendingIntent : Java.Lang.Object
+    {
+        private PendingIntent(Intent intent) { Intent = intent; }
+        internal Intent Intent { get; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.S && (flags & (PendingIntentFlags.Mutable | PendingIntentFlags.Immutable)) == 0)
+                throw new ArgumentException("Targeting S+ requires FLAG_IMMUTABLE or FLAG_MUTABLE when creating a PendingIntent.");
+            return new PendingIntent(intent);
+        }
+    }
+}

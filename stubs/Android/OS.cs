@@ -1,0 +1,166 @@
+// Stand-in for Android.OS (not the real framework)
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace Android.OS
+{
+    public enum BuildVersionCodes
+    {
+        Lollipop = 21, LollipopMr1, M, N, NMr1, O, OMr1, P, Q, R, S, Sv2, Tiramisu, UpsideDownCake, VanillaIceCream
+    }
+
+    public static class Build
+    {
+        public static string Manufacturer { get; set; } = "Stand-in";
+        public static string Model { get; set; } = "Device";
+
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
+            public static string Release => ((int)SdkInt >= 28 ? (int)SdkInt - 19 - ((int)SdkInt >= 32 ? 1 : 0) : 8).ToString();
+        }
+    }
+
+    public interface IBinder { }
+
+    public class Bundle : Java.Lang.Object
+    {
+        internal readonly Dictionary<string, object> Map = new Dictionary<string, object>();
+
+        public Bundle() { }
+        public Bundle(Bundle other) { if (other != null) foreach (var kv in other.Map) Map[kv.Key] = kv.Value; }
+
+        internal T Get<T>(string key, T defaultValue) => Map.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
+        public bool ContainsKey(string key) => Map.ContainsKey(key);
+        public ICollection<string> KeySet() => Map.Keys;
+        public bool IsEmpty => Map.Count == 0;
+        public void Remove(string key) => Map.Remove(key);
+        public string GetString(string key, string defaultValue = null) => Get(key, defaultValue);
+        public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
+        public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
+        public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
+        public void PutString(string key, string value) => Map[key] = value;
+        public void PutInt(string key, int value) => Map[key] = value;
+        public void PutLong(string key, long value) => Map[key] = value;
+        public void PutBoolean(string key, bool value) => Map[key] = value;
+    }
+
+    // The UI thread: one thread working through a queue of messages in time order.
+    public sealed class Looper : Java.Lang.Object
+    {
+        private readonly List<(long Due, long Seq, Action Run)> queue = new List<(long, long, Action)>();
+        private readonly Thread thread;
+        private readonly Action<Exception> onError;
+        private long seq;
+        private bool busy, quit;
+
+        internal Looper(Action<Exception> onError)
+        {
+            this.onError = onError;
+            thread = new Thread(Loop) { IsBackground = true, Name = "main" };
+            thread.Start();
+        }
+
+        public static Looper MainLooper => Android.Device.Current?.Looper;
+        public static Looper MyLooper() => MainLooper != null && MainLooper.IsCurrentThread ? MainLooper : null;
+        public bool IsCurrentThread => Thread.CurrentThread == thread;
+
+        internal void Post(Action action, long delayMillis = 0)
+        {
+            lock (queue)
+            {
+                long due = Environment.TickCount64 + delayMillis;
+                int i = queue.FindIndex(m => m.Due > due);
+                queue.Insert(i < 0 ? queue.Count : i, (due, seq++, action));
+                Monitor.PulseAll(queue);
+            }
+        }
+
+        private bool Due => queue.Count > 0 && queue[0].Due <= Environment.TickCount64;
+
+        private void Loop()
+        {
+            while (true)
+            {
+                Action action;
+                lock (queue)
+                {
+                    while (!quit && !Due)
+                        Monitor.Wait(queue, queue.Count == 0 ? -1 : (int)Math.Max(1, queue[0].Due - Environment.TickCount64));
+                    if (quit) return;
+                    action = queue[0].Run;
+                    queue.RemoveAt(0);
+                    busy = true;
+                }
+                try { action(); }
+                catch (Exception e) { onError(e); }
+                lock (queue) { busy = false; Monitor.PulseAll(queue); }
+            }
+        }
+
+        internal bool WaitIdle(TimeSpan timeout)
+        {
+            if (IsCurrentThread) return true;
+            long end = Environment.TickCount64 + (long)timeout.TotalMilliseconds;
+            lock (queue)
+            {
+                while (busy || Due)
+                {
+                    if (Environment.TickCount64 > end) return false;
+                    Monitor.Wait(queue, 20);
+                }
+                return true;
+            }
+        }
+
+        internal void Quit() { lock (queue) { quit = true; Monitor.PulseAll(queue); } }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+        private readonly Looper looper;
+
+        public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper) { }
+        public Handler(Looper looper) { this.looper = looper; }
+
+        public bool Post(Action action) { looper.Post(action); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { looper.Post(action, delayMillis); return true; }
+    }
+
+    [Flags]
+    public enum WakeLockFlags { Partial = 1, ScreenDim = 6, ScreenBright = 10, Full = 26, AcquireCausesWakeup = 0x10000000, OnAfterRelease = 0x20000000 }
+
+    public class PowerManager : Java.Lang.Object
+    {
+        public const string ActionDeviceIdleModeChanged = "android.os.action.DEVICE_IDLE_MODE_CHANGED";
+        public const string ActionPowerSaveModeChanged = "android.os.action.POWER_SAVE_MODE_CHANGED";
+
+        internal readonly List<WakeLock> Locks = new List<WakeLock>();
+        internal bool IgnoringBatteryOptimizations;
+
+        public bool IsDeviceIdleMode { get; internal set; }
+        public bool IsPowerSaveMode { get; internal set; }
+        public bool IsIgnoringBatteryOptimizations(string packageName) => IgnoringBatteryOptimizations;
+
+        public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag)
+        {
+            var wakeLock = new WakeLock(tag);
+            lock (Locks) Locks.Add(wakeLock);
+            return wakeLock;
+        }
+
+        public class WakeLock : Java.Lang.Object
+        {
+            private int count;
+            internal WakeLock(string tag) { Tag = tag; }
+            internal string Tag { get; }
+            public bool IsHeld => count > 0;
+            public void Acquire() => Interlocked.Increment(ref count);
+            public void Release()
+            {
+                if (Interlocked.Decrement(ref count) < 0) { count = 0; throw new Java.Lang.Throwable("WakeLock under-locked " + Tag); }
+            }
+        }
+    }
+}
