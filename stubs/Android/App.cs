@@ -305,7 +305,7 @@ namespace Android.App
         internal PendingIntent ContentIntent;
 
         internal Notification Copy() => (Notification)MemberwiseClone();
-        public override string ToString() => $"[{ChannelId}] {Title}: {Text}" + (Ongoing ? " (ongoing)" : "");
+        public override string ToString() => $"[{ChannelId}] {Title}" + (string.IsNullOrEmpty(Text) ? "" : ": " + Text) + (Ongoing ? " (ongoing)" : "");
     }
 
     public class NotificationChannel : Java.Lang.Object

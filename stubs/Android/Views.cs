@@ -202,7 +202,7 @@ namespace Android.Widget
             return row.Texts() + (row.Selected ? " (selected)" : "");
         }
 
-        internal string Rows() => "[" + string.Join("; ", Enumerable.Range(0, Count).Select(i => $"{i}: {Row(i, true)}")) + "]";
+        internal string Rows(bool dropDown) => "[" + string.Join("; ", Enumerable.Range(0, Count).Select(i => $"{i}: {Row(i, dropDown)}")) + "]";
 
         public class ItemClickEventArgs : EventArgs
         {
@@ -243,13 +243,13 @@ namespace Android.Widget
             });
         }
 
-        internal override string Describe() => SelectedItemPosition < 0 ? "(empty)" : $"\"{Row(SelectedItemPosition)}\" items={Rows()}";
+        internal override string Describe() => SelectedItemPosition < 0 ? "(empty)" : $"\"{Row(SelectedItemPosition)}\" items={Rows(true)}";
     }
 
     public class ListView : AdapterView
     {
         public ListView(Context context) : base(context) { }
-        internal override string Describe() => "items=" + Rows();
+        internal override string Describe() => "items=" + Rows(false);
     }
 
     public abstract class BaseAdapter : Java.Lang.Object
