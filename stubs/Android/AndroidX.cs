@@ -30,8 +30,6 @@ namespace AndroidX.AppCompat.App
 
         public string Title { get => toolbar.Title; set => toolbar.Title = value; }
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => toolbar.HomeAsUp = showHomeAsUp;
-        public void Hide() => toolbar.Visibility = ViewStates.Gone;
-        public void Show() => toolbar.Visibility = ViewStates.Visible;
     }
 
     public class AppCompatActivity : FragmentActivity
@@ -80,7 +78,6 @@ namespace AndroidX.Core.App
             public Builder SetSmallIcon(int icon) => this;
             public Builder SetColor(int argb) => this;
             public Builder SetSound(Android.Net.Uri sound) => this;
-            public Builder SetAutoCancel(bool autoCancel) => this;
             public Notification Build() => notification.Copy();
         }
     }
@@ -92,13 +89,6 @@ namespace AndroidX.Core.Content
     {
         public static int CheckSelfPermission(Context context, string permission) => (int)context.CheckSelfPermission(permission);
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
-        public static void StartForegroundService(Context context, Intent intent) => context.StartForegroundService(intent);
-    }
-
-    public static class FileProvider
-    {
-        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) =>
-            Android.Net.Uri.Parse($"content://{authority}/{file.Name}");
     }
 }
 
@@ -118,7 +108,6 @@ namespace AndroidX.Fragment.App
         internal FragmentManager(FragmentActivity host) { Host = host; }
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-        public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
 
         internal void Add(Fragment fragment, string tag)
         {
@@ -141,29 +130,18 @@ namespace AndroidX.Fragment.App
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
         public FragmentTransaction Add(Fragment fragment, string tag) { operations.Add(() => manager.Add(fragment, tag)); return this; }
-        public FragmentTransaction Remove(Fragment fragment) { operations.Add(() => manager.Remove(fragment)); return this; }
-        public int Commit() { manager.Host.D.Looper.Post(CommitNow); return 0; }
+        public int Commit() { manager.Host.D.Looper.Post(() => { if (!manager.Host.IsDestroyed) operations.ForEach(o => o()); }); return 0; }
         public int CommitAllowingStateLoss() => Commit();
-        public void CommitNow() { if (!manager.Host.IsDestroyed) operations.ForEach(o => o()); }
     }
 
     public class Fragment : Java.Lang.Object
     {
         public FragmentActivity Activity { get; private set; }
-        public Context Context => Activity;
         public FragmentManager FragmentManager { get; private set; }
         public string Tag { get; private set; }
         public bool RetainInstance { get; set; }
-        public bool IsAdded => Activity != null;
-        public View View { get; private set; }
-        public LayoutInflater LayoutInflater => Activity.LayoutInflater;
-        public Resources Resources => Activity.Resources;
-        public string GetString(int resId) => Activity.GetString(resId);
-        public FragmentActivity RequireActivity() => Activity ?? throw new InvalidOperationException($"Fragment {this} not attached to an activity.");
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
-        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnDestroy() { }
 
         internal void Attach(FragmentManager manager, string tag)
         {
@@ -174,13 +152,8 @@ namespace AndroidX.Fragment.App
             Created();
         }
 
-        internal virtual void Created() => View = OnCreateView(LayoutInflater, null, null);
-
-        internal void Detach()
-        {
-            OnDestroy();
-            Activity = null;
-        }
+        internal virtual void Created() { }
+        internal void Detach() => Activity = null;
     }
 
     public class DialogFragment : Fragment
@@ -190,19 +163,15 @@ namespace AndroidX.Fragment.App
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public virtual void OnCancel(IDialogInterface dialog) { }
-        public virtual void OnDismiss(IDialogInterface dialog) { }
         public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
         public virtual void Dismiss() => Dialog?.Dismiss();
-        public void DismissAllowingStateLoss() => Dismiss();
 
         internal override void Created()
         {
             var dialog = Dialog = OnCreateDialog(null);
-            base.Created();
-            if (View != null) dialog.SetContentView(View);
             dialog.SetCancelable(Cancelable);
             dialog.Cancelled = () => OnCancel(dialog);
-            dialog.Dismissed = () => { OnDismiss(dialog); FragmentManager.Remove(this); };
+            dialog.Dismissed = () => FragmentManager.Remove(this);
             dialog.Show();
         }
     }

@@ -16,7 +16,7 @@ namespace Android.App
     public enum StartCommandResult { StickyCompatibility, Sticky, NotSticky, RedeliverIntent }
 
     [Flags]
-    public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+    public enum StartCommandFlags { }
 
     public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
 
@@ -29,18 +29,12 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public string Name { get; set; }
         public string Theme { get; set; }
-        public bool Exported { get; set; }
-        public ScreenOrientation ScreenOrientation { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
-        public LaunchMode LaunchMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
         public bool Exported { get; set; }
-        public bool Enabled { get; set; }
-        public string Name { get; set; }
         public ForegroundService ForegroundServiceType { get; set; }
     }
 
@@ -49,7 +43,6 @@ namespace Android.App
     {
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
-        public string[] Categories { get; set; }
     }
 
     public class Application : ContextWrapper
@@ -60,7 +53,7 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
-        internal enum State { Created, Resumed, Paused, Stopped, Destroyed }
+        internal enum State { Created, Resumed, Paused, Destroyed }
 
         internal State Lifecycle;
         internal Activity Caller;
@@ -80,24 +73,18 @@ namespace Android.App
         public MenuInflater MenuInflater => new MenuInflater(this);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
         protected virtual void OnResume() { }
         protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnBackPressed() => Finish();
-        public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public void InvalidateOptionsMenu() => OptionsMenu = null;
 
         public void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
         public void SetContentView(View view) => ContentView = view;
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
-        public View FindViewById(int id) => ContentView?.FindViewById(id);
 
         public void RunOnUiThread(Action action)
         {
@@ -105,7 +92,6 @@ namespace Android.App
         }
 
         public void StartActivityForResult(Intent intent, int requestCode) => D.StartActivity(this, intent, requestCode);
-        public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
         public void SetResult(Result resultCode, Intent data = null) { ResultCode = resultCode; ResultData = data; }
         public void RequestPermissions(string[] permissions, int requestCode) => D.Permissions.Request(this, permissions, requestCode);
 
@@ -121,7 +107,6 @@ namespace Android.App
         internal void Resume()
         {
             if (Lifecycle == State.Resumed || IsDestroyed) return;
-            if (Lifecycle != State.Paused) OnStart();
             Lifecycle = State.Resumed;
             OnResume();
         }
@@ -133,17 +118,9 @@ namespace Android.App
             OnPause();
         }
 
-        internal void Stop()
-        {
-            Pause();
-            if (Lifecycle != State.Paused) return;
-            Lifecycle = State.Stopped;
-            OnStop();
-        }
-
         internal void Destroy()
         {
-            Stop();
+            Pause();
             if (IsDestroyed) return;
             IsFinishing = true;
             Lifecycle = State.Destroyed;
@@ -189,15 +166,10 @@ namespace Android.App
         public Dialog(Context context) { Context = context; }
 
         public Context Context { get; }
-        public bool IsShowing { get; internal set; }
-        public event EventHandler CancelEvent;
-        public event EventHandler DismissEvent;
+        internal bool IsShowing;
 
         public void SetTitle(string title) => TitleText = title;
-        public void SetContentView(View view) => ContentView = view;
         public void SetCancelable(bool flag) => IsCancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
-        public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
         public void Show()
         {
@@ -211,14 +183,12 @@ namespace Android.App
             if (!IsShowing) return;
             IsShowing = false;
             Context.D.HideDialog(this);
-            DismissEvent?.Invoke(this, EventArgs.Empty);
             Dismissed?.Invoke();
         }
 
         public void Cancel()
         {
             if (!IsShowing) return;
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             Cancelled?.Invoke();
             Dismiss();
         }
@@ -235,7 +205,6 @@ namespace Android.App
 
         public void SetMessage(string message) => MessageText = message;
         public void SetView(View view) => ContentView = view;
-        public Button GetButton(int whichButton) => Buttons[-1 - whichButton];
 
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
         {
@@ -269,7 +238,6 @@ namespace Android.App
         private TBuilder Step(Action<TDialog> step) { steps.Add(step); return (TBuilder)this; }
 
         public TBuilder SetTitle(string title) => Step(d => d.SetTitle(title));
-        public TBuilder SetTitle(int titleId) => SetTitle(Context.GetString(titleId));
         public TBuilder SetMessage(string message) => Step(d => d.SetMessage(message));
         public TBuilder SetView(View view) => Step(d => d.SetView(view));
         public TBuilder SetIcon(int iconId) => (TBuilder)this;
@@ -294,9 +262,9 @@ namespace Android.App
         }
     }
 
-    public enum NotificationImportance { None, Min, Low, Default, High, Max }
+    public enum NotificationImportance { Low = 2, Max = 5 }
 
-    public enum NotificationVisibility { Secret = -1, Private = 0, Public = 1 }
+    public enum NotificationVisibility { Public = 1 }
 
     public class Notification : Java.Lang.Object
     {
@@ -310,12 +278,9 @@ namespace Android.App
 
     public class NotificationChannel : Java.Lang.Object
     {
-        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; }
 
         public string Id { get; }
-        public string Name { get; }
-        public NotificationImportance Importance { get; }
-        public string Description { get; set; }
         public Android.Graphics.Color LightColor { get; set; }
         public NotificationVisibility LockscreenVisibility { get; set; }
         public void SetVibrationPattern(long[] pattern) { }
@@ -349,7 +314,7 @@ namespace Android.App
     }
 
     [Flags]
-    public enum PendingIntentFlags { Mutable = 0x2000000, Immutable = 0x4000000, UpdateCurrent = 0x8000000, CancelCurrent = 0x10000000, OneShot = 0x40000000 }
+    public enum PendingIntentFlags { Mutable = 0x2000000, Immutable = 0x4000000 }
 
     public class PendingIntent : Java.Lang.Object
     {

@@ -17,7 +17,6 @@ namespace Android.Content
         public const string SensorService = "sensor";
         public const string NotificationService = "notification";
         public const string RestrictionsService = "restrictions";
-        public const string LayoutInflaterService = "layout_inflater";
 
         internal Device Dev;
         internal Device D => Dev ?? Device.Current;
@@ -28,9 +27,7 @@ namespace Android.Content
         public PackageManager PackageManager => D.Packages;
         public ContentResolver ContentResolver => D.Resolver;
         public Java.IO.File FilesDir => new Java.IO.File(D.Dir("files"));
-        public Java.IO.File CacheDir => new Java.IO.File(D.Dir("cache"));
         public Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File(D.Dir("external", "files", type ?? ""));
-        public Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(D.Dir("databases"), name));
 
         public Java.Lang.Object GetSystemService(string name) => D.SystemService(name);
         public string GetString(int resId) => Resources.GetString(resId);
@@ -39,22 +36,14 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => D.StartActivity(this, intent, null);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public ComponentName StartService(Intent service) => D.StartService(service);
-        public ComponentName StartForegroundService(Intent service) => D.StartService(service);
+        public void StartService(Intent service) => D.StartService(service);
         public bool StopService(Intent service) => D.StopService(service.Component);
 
-        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ReceiverFlags flags = 0) { D.Register(this, receiver, filter); return null; }
+        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { D.Register(this, receiver, filter); return null; }
         public void UnregisterReceiver(BroadcastReceiver receiver) => D.Unregister(receiver);
-        public void SendBroadcast(Intent intent) => D.Broadcast(intent);
     }
 
     public class ContextWrapper : Context { }
-
-    public class ComponentName : Java.Lang.Object
-    {
-        internal ComponentName(Type type) { ClassName = type.FullName; }
-        public string ClassName { get; }
-    }
 
     public class ContentResolver : Java.Lang.Object
     {
@@ -64,12 +53,8 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        GrantReadUriPermission = 0x1, ClearTask = 0x8000, ResetTaskIfNeeded = 0x200000, ClearTop = 0x4000000,
-        NewTask = 0x10000000, SingleTop = 0x20000000, NoHistory = 0x40000000
+        ClearTask = 0x8000, ResetTaskIfNeeded = 0x200000, ClearTop = 0x4000000, NewTask = 0x10000000, NoHistory = 0x40000000
     }
-
-    [Flags]
-    public enum ReceiverFlags { Exported = 2, NotExported = 4 }
 
     public enum FileCreationMode { Private = 0 }
 
@@ -81,12 +66,10 @@ namespace Android.Content
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionChooser = "android.intent.action.CHOOSER";
-        public const string ActionInstallPackage = "android.intent.action.INSTALL_PACKAGE";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
-        public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraIntent = "android.intent.extra.INTENT";
         public const string ExtraTitle = "android.intent.extra.TITLE";
 
@@ -109,15 +92,10 @@ namespace Android.Content
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent PutExtra(string name, object value) { Extras.Map[name] = value; return this; }
-        public bool HasExtra(string name) => Extras.ContainsKey(name);
         public string GetStringExtra(string name) => Extras.GetString(name);
-        public string[] GetStringArrayExtra(string name) => Extras.Get<string[]>(name, null);
         public bool GetBooleanExtra(string name, bool defaultValue) => Extras.GetBoolean(name, defaultValue);
-        public int GetIntExtra(string name, int defaultValue) => Extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Extras.GetLong(name, defaultValue);
 
         public static Intent CreateChooser(Intent target, string title) =>
             new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
@@ -139,8 +117,6 @@ namespace Android.Content
     public class IntentFilter : Java.Lang.Object
     {
         internal readonly List<string> Actions = new List<string>();
-        public IntentFilter() { }
-        public IntentFilter(string action) { Actions.Add(action); }
         public void AddAction(string action) => Actions.Add(action);
     }
 
@@ -152,9 +128,6 @@ namespace Android.Content
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class BroadcastReceiverAttribute : Attribute
     {
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
-        public string Name { get; set; }
     }
 
     public interface IDialogInterface
@@ -186,23 +159,14 @@ namespace Android.Content
     {
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     public interface ISharedPreferences
     {
-        IDictionary<string, object> All { get; }
-        bool Contains(string key);
         string GetString(string key, string defValue);
         int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
         bool GetBoolean(string key, bool defValue);
         ISharedPreferencesEditor Edit();
     }
@@ -212,7 +176,7 @@ namespace Android.Content
     {
         private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>
         {
-            ["string"] = typeof(string), ["int"] = typeof(int), ["long"] = typeof(long), ["float"] = typeof(float), ["boolean"] = typeof(bool)
+            ["string"] = typeof(string), ["int"] = typeof(int), ["boolean"] = typeof(bool)
         };
         private readonly string file;
         private readonly Dictionary<string, object> map = new Dictionary<string, object>();
@@ -226,13 +190,9 @@ namespace Android.Content
                         : Convert.ChangeType((string)e.Attribute("value"), Types[e.Name.LocalName], System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        public IDictionary<string, object> All { get { lock (map) return new Dictionary<string, object>(map); } }
-        public bool Contains(string key) { lock (map) return map.ContainsKey(key); }
         private T Get<T>(string key, T defValue) { lock (map) return map.TryGetValue(key, out var v) ? (T)v : defValue; }
         public string GetString(string key, string defValue) => Get(key, defValue);
         public int GetInt(string key, int defValue) => Get(key, defValue);
-        public long GetLong(string key, long defValue) => Get(key, defValue);
-        public float GetFloat(string key, float defValue) => Get(key, defValue);
         public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
@@ -242,15 +202,11 @@ namespace Android.Content
             private readonly List<Action<Dictionary<string, object>>> changes = new List<Action<Dictionary<string, object>>>();
             public Editor(SharedPreferences prefs) { this.prefs = prefs; }
 
-            private ISharedPreferencesEditor Put(string key, object value) { changes.Add(m => m[key] = value); return this; }
-            public ISharedPreferencesEditor PutString(string key, string value) => value == null ? Remove(key) : Put(key, value);
+            private ISharedPreferencesEditor Edit(Action<Dictionary<string, object>> change) { changes.Add(change); return this; }
+            private ISharedPreferencesEditor Put(string key, object value) => Edit(m => m[key] = value);
+            public ISharedPreferencesEditor PutString(string key, string value) => value == null ? Edit(m => m.Remove(key)) : Put(key, value);
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-            public ISharedPreferencesEditor Remove(string key) { changes.Add(m => m.Remove(key)); return this; }
-            public ISharedPreferencesEditor Clear() { changes.Insert(0, m => m.Clear()); return this; }
-            public void Apply() => Commit();
 
             public bool Commit()
             {
@@ -274,24 +230,15 @@ namespace Android.Content.PM
     public enum Permission { Denied = -1, Granted = 0 }
 
     [Flags]
-    public enum PackageInfoFlags { Activities = 1 }
+    public enum PackageInfoFlags { }
 
     [Flags]
-    public enum ForegroundService { TypeDataSync = 1, TypeMediaPlayback = 2, TypePhoneCall = 4, TypeLocation = 8 }
-
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
-
-    [Flags]
-    public enum ConfigChanges { Keyboard = 0x10, KeyboardHidden = 0x20, Orientation = 0x80, ScreenSize = 0x400 }
-
-    public enum LaunchMode { Multiple, SingleTop, SingleTask, SingleInstance }
+    public enum ForegroundService { TypeLocation = 8 }
 
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
         public int VersionCode { get; set; }
-        public long LongVersionCode => VersionCode;
-        public string VersionName { get; set; }
     }
 
     public class PackageManager : Java.Lang.Object
@@ -302,7 +249,7 @@ namespace Android.Content.PM
         {
             var m = Dev.Manifest;
             if (packageName != m.Package) throw new NameNotFoundException(packageName);
-            return new PackageInfo { PackageName = m.Package, VersionCode = Dev.InstalledVersionCode ?? m.VersionCode, VersionName = m.VersionName };
+            return new PackageInfo { PackageName = m.Package, VersionCode = Dev.InstalledVersionCode ?? m.VersionCode };
         }
 
         public class NameNotFoundException : Java.Lang.Throwable
@@ -321,8 +268,6 @@ namespace Android.Content.Res
         internal Device Dev;
 
         public string GetString(int id) => Dev.Res.Value(id, "string");
-        public string GetText(int id) => GetString(id);
-        public string[] GetStringArray(int id) => Dev.Res.Array(id);
         public int GetColor(int id) => Dev.Res.Color(id);
 
         public class NotFoundException : Java.Lang.Throwable

@@ -13,14 +13,8 @@ namespace Android.Database
     public interface ICursor : IDisposable
     {
         int Count { get; }
-        int Position { get; }
-        int ColumnCount { get; }
-        string[] GetColumnNames();
-        int GetColumnIndex(string columnName);
-        int GetColumnIndexOrThrow(string columnName);
         bool MoveToFirst();
         bool MoveToNext();
-        bool MoveToPosition(int position);
         bool IsNull(int columnIndex);
         string GetString(int columnIndex);
         int GetInt(int columnIndex);
@@ -33,22 +27,16 @@ namespace Android.Database
     // The rows of a query, read at once.
     internal class Cursor : Java.Lang.Object, ICursor
     {
-        private readonly string[] columns;
         private readonly List<object[]> rows;
+        private int position = -1;
 
-        public Cursor(string[] columns, List<object[]> rows) { this.columns = columns; this.rows = rows; }
+        public Cursor(List<object[]> rows) { this.rows = rows; }
 
         public int Count => rows.Count;
-        public int Position { get; private set; } = -1;
-        public int ColumnCount => columns.Length;
-        public string[] GetColumnNames() => columns;
-        public int GetColumnIndex(string columnName) => Array.FindIndex(columns, c => string.Equals(c, columnName, StringComparison.OrdinalIgnoreCase));
-        public int GetColumnIndexOrThrow(string columnName) =>
-            GetColumnIndex(columnName) is int i && i >= 0 ? i : throw new ArgumentException($"column '{columnName}' does not exist");
-        public bool MoveToPosition(int position) { Position = Math.Clamp(position, -1, Count); return Position >= 0 && Position < Count; }
-        public bool MoveToFirst() => MoveToPosition(0);
-        public bool MoveToNext() => MoveToPosition(Position + 1);
-        private object Value(int i) => rows[Position][i];
+        private bool MoveTo(int to) { position = Math.Min(to, Count); return position < Count; }
+        public bool MoveToFirst() => MoveTo(0);
+        public bool MoveToNext() => MoveTo(position + 1);
+        private object Value(int i) => rows[position][i];
         public bool IsNull(int columnIndex) => Value(columnIndex) == null;
         public string GetString(int columnIndex) => Value(columnIndex) is object v ? Convert.ToString(v, CultureInfo.InvariantCulture) : null;
         public long GetLong(int columnIndex) => Value(columnIndex) is object v ? (v is string s ? (long)double.Parse(s, CultureInfo.InvariantCulture) : Convert.ToInt64(v)) : 0;
@@ -61,11 +49,6 @@ namespace Android.Database
 
 namespace Android.Database.Sqlite
 {
-    public class SQLiteException : Java.Lang.Throwable
-    {
-        public SQLiteException(string message, Exception inner = null) : base(message, inner) { }
-    }
-
     // One connection shared by all threads; a transaction keeps it for its thread until it ends, as Android does.
     // Nested transactions commit only if every level was marked successful.
     public class SQLiteDatabase : Java.Lang.Object
@@ -84,8 +67,6 @@ namespace Android.Database.Sqlite
             connection.Open();
         }
 
-        public bool IsOpen => connection.State == System.Data.ConnectionState.Open;
-        public bool InTransaction { get { lock (gate) return levels.Count > 0; } }
 
         public int Version
         {
@@ -115,8 +96,7 @@ namespace Android.Database.Sqlite
             }
         }
 
-        public void ExecSQL(string sql) => ExecSQL(sql, null);
-        public void ExecSQL(string sql, object[] bindArgs) => Run(sql, bindArgs, c => c.ExecuteNonQuery());
+        public void ExecSQL(string sql) => Run(sql, null, c => c.ExecuteNonQuery());
 
         public ICursor RawQuery(string sql, string[] selectionArgs) => Run(sql, selectionArgs, c =>
         {
@@ -124,7 +104,7 @@ namespace Android.Database.Sqlite
             var rows = new List<object[]>();
             while (reader.Read())
                 rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => reader.IsDBNull(i) ? null : reader.GetValue(i)).ToArray());
-            return new Cursor(Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToArray(), rows);
+            return new Cursor(rows);
         });
 
         public long InsertOrThrow(string table, string nullColumnHack, ContentValues values)
@@ -134,12 +114,6 @@ namespace Android.Database.Sqlite
                 ? $"INSERT INTO {table} ({nullColumnHack}) VALUES (NULL)"
                 : $"INSERT INTO {table} ({string.Join(", ", keys)}) VALUES ({string.Join(", ", keys.Select(k => "?"))})";
             return Run(sql, keys.Select(k => values.Values[k]).ToArray(), c => { c.ExecuteNonQuery(); c.CommandText = "SELECT last_insert_rowid()"; c.Parameters.Clear(); return (long)c.ExecuteScalar(); });
-        }
-
-        public long Insert(string table, string nullColumnHack, ContentValues values)
-        {
-            try { return InsertOrThrow(table, nullColumnHack, values); }
-            catch (SqliteException) { return -1; }
         }
 
         private static string Where(string whereClause) => string.IsNullOrEmpty(whereClause) ? "" : " WHERE " + whereClause;
@@ -188,54 +162,46 @@ namespace Android.Database.Sqlite
             Monitor.Exit(gate);
         }
 
-        public void Close() { lock (gate) connection.Close(); }
+        internal void Close() { lock (gate) connection.Close(); }
     }
 
     // Opens the database file in the device folder and brings its schema to the helper's version (PRAGMA user_version).
     public abstract class SQLiteOpenHelper : Java.Lang.Object
     {
-        private readonly Context context;
+        private readonly string path;
         private readonly int version;
         private SQLiteDatabase database;
 
         protected SQLiteOpenHelper(Context context, string name, SQLiteDatabase.ICursorFactory factory, int version)
         {
-            this.context = context;
-            DatabaseName = name;
+            path = System.IO.Path.Combine(context.D.Dir("databases"), name);
             this.version = version;
         }
 
-        public string DatabaseName { get; }
         public SQLiteDatabase WritableDatabase => Open();
-        public SQLiteDatabase ReadableDatabase => Open();
 
         public abstract void OnCreate(SQLiteDatabase db);
         public abstract void OnUpgrade(SQLiteDatabase db, int oldVersion, int newVersion);
-        public virtual void OnDowngrade(SQLiteDatabase db, int oldVersion, int newVersion) =>
-            throw new SQLiteException($"Can't downgrade database from version {oldVersion} to {newVersion}");
-        public virtual void OnOpen(SQLiteDatabase db) { }
 
         private SQLiteDatabase Open()
         {
             lock (this)
             {
-                if (database != null && database.IsOpen) return database;
-                var db = new SQLiteDatabase(DatabaseName == null ? ":memory:" : context.GetDatabasePath(DatabaseName).AbsolutePath);
+                if (database != null) return database;
+                var db = new SQLiteDatabase(path);
                 int current = db.Version;
-                if (current != version)
+                if (current > version) throw new InvalidOperationException($"Can't downgrade database from version {current} to {version}");
+                if (current < version)
                 {
                     db.BeginTransaction();
                     try
                     {
-                        if (current == 0) OnCreate(db);
-                        else if (current > version) OnDowngrade(db, current, version);
-                        else OnUpgrade(db, current, version);
+                        if (current == 0) OnCreate(db); else OnUpgrade(db, current, version);
                         db.Version = version;
                         db.SetTransactionSuccessful();
                     }
                     finally { db.EndTransaction(); }
                 }
-                OnOpen(db);
                 return database = db;
             }
         }

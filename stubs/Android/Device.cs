@@ -1,5 +1,4 @@
-// Stand-in for the phone (not the real framework): runs the app's activities and services on one UI thread,
-// and plays the screen, the user and the sensors for the launcher and the tests.
+// Stand-in for the phone (not the real framework): runs the app on one UI thread and plays screen, user and sensors.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -185,7 +184,7 @@ namespace Android
         {
             var activity = Top ?? throw new InvalidOperationException("no activity");
             IMenuItem item = id == "home" ? new MenuItem { ItemId = Resource.Id.Home }
-                : EnsureMenu(activity).Items.FirstOrDefault(i => Res.Name(i.ItemId) == id && i.IsVisible && i.IsEnabled)
+                : EnsureMenu(activity).Items.FirstOrDefault(i => Res.Name(i.ItemId) == id)
                   ?? throw new InvalidOperationException($"no menu item '{id}'");
             activity.OnOptionsItemSelected(item);
         });
@@ -213,7 +212,6 @@ namespace Android
             Run(() =>
             {
                 if (!Locations.IsProviderEnabled(provider)) return;
-                lock (Locations.Listeners) Locations.Last[provider] = fix;
                 foreach (var listener in Locations.Of(provider)) listener.OnLocationChanged(fix);
             });
         }
@@ -227,7 +225,7 @@ namespace Android
 
         public void Accel(float x, float y, float z) => Run(() =>
         {
-            foreach (var (sensor, listener) in Sensors.Of(SensorType.Accelerometer)) listener.OnSensorChanged(new SensorEvent(sensor, new[] { x, y, z }));
+            foreach (var listener in Sensors.Of(SensorType.Accelerometer)) listener.OnSensorChanged(new SensorEvent(new[] { x, y, z }));
         });
 
         public void Idle(bool on) => Run(() =>
@@ -250,13 +248,13 @@ namespace Android
             var top = Top;
             s.AppendLine("Activity: " + (top == null ? "(none)" : top.GetType().Name));
             if (top?.ContentView != null) Print(s, top.ContentView, 1);
-            var items = top?.OptionsMenu?.Items.Where(i => i.IsVisible).ToList();
+            var items = top?.OptionsMenu?.Items;
             if (items?.Count > 0) s.AppendLine("Menu: " + string.Join(", ", items.Select(i => $"{Res.Name(i.ItemId)} \"{i.Title}\"")));
             lock (dialogs)
                 foreach (var d in dialogs)
                 {
                     var alert = d as AlertDialog;
-                    s.AppendLine($"Dialog: \"{d.TitleText}\"" + (alert?.MessageText != null ? $" \"{alert.MessageText}\"" : "") + (d.IsCancelable ? "" : " (not cancelable)"));
+                    s.AppendLine("Dialog:" + (d.TitleText != null ? $" \"{d.TitleText}\"" : "") + (alert?.MessageText != null ? $" \"{alert.MessageText}\"" : "") + (d.IsCancelable ? "" : " (not cancelable)"));
                     if (d.ContentView != null) Print(s, d.ContentView, 2);
                     if (alert?.Items != null) s.AppendLine("    items: " + string.Join("; ", alert.Items.Select((t, i) => $"{i}: {t}")));
                     if (alert != null && alert.Buttons.Any(b => b != null))
@@ -359,7 +357,6 @@ namespace Android
             Context.SensorService => Sensors,
             Context.NotificationService => Notifier,
             Context.RestrictionsService => Restrictions,
-            Context.LayoutInflaterService => LayoutInflater.From(Application),
             _ => null
         };
 
@@ -396,7 +393,6 @@ namespace Android
                 activity.Resume();
                 Looper.Post(() => { if (!activity.IsDestroyed) EnsureMenu(activity); });
                 if (previous == null || previous.IsDestroyed) return;
-                previous.Stop();
                 if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true || (previous.Intent.Flags & ActivityFlags.NoHistory) != 0)
                     Destroy(previous);
             });
@@ -438,11 +434,11 @@ namespace Android
         {
             if (activity.OptionsMenu != null) return activity.OptionsMenu;
             var menu = new Menu();
-            if (!activity.OnCreateOptionsMenu(menu) || !activity.OnPrepareOptionsMenu(menu)) menu.Clear();
+            if (!activity.OnCreateOptionsMenu(menu)) menu.Items.Clear();
             return activity.OptionsMenu = menu;
         }
 
-        internal ComponentName StartService(Intent intent)
+        internal void StartService(Intent intent)
         {
             var type = intent.Component ?? throw new ArgumentException("Service Intent must be explicit: " + intent);
             Looper.Post(() =>
@@ -455,7 +451,6 @@ namespace Android
                 lock (services) service = services[type];
                 service.OnStartCommand(intent, 0, ++startId);
             });
-            return new ComponentName(type);
         }
 
         internal bool StopService(Type type)

@@ -25,7 +25,6 @@ namespace Android
 
         public static class Layout
         {
-            public const int SimpleListItem1 = 17367043;
             public const int SimpleSpinnerItem = 17367048;
             public const int SimpleSpinnerDropDownItem = 17367049;
         }
@@ -36,9 +35,8 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        public Color(int argb) { Argb = argb; }
-        public int Argb { get; }
-        public int ToArgb() => Argb;
+        private readonly int argb;
+        public Color(int argb) { this.argb = argb; }
     }
 }
 
@@ -49,17 +47,14 @@ namespace Android.Graphics.Drawables
 
 namespace Android.Media
 {
-    public enum AudioUsageKind { Unknown = 0, Media = 1, Alarm = 4, Notification = 5 }
+    public enum AudioUsageKind { Notification = 5 }
 
     public class AudioAttributes : Java.Lang.Object
     {
-        public AudioUsageKind Usage { get; private set; }
-
         public class Builder : Java.Lang.Object
         {
-            private readonly AudioAttributes attributes = new AudioAttributes();
-            public Builder SetUsage(AudioUsageKind usage) { attributes.Usage = usage; return this; }
-            public AudioAttributes Build() => attributes;
+            public Builder SetUsage(AudioUsageKind usage) => this;
+            public AudioAttributes Build() => new AudioAttributes();
         }
     }
 }
@@ -72,8 +67,6 @@ namespace Android.Net
         private Uri(string text) { this.text = text; }
 
         public static Uri Parse(string uriString) => new Uri(uriString);
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-        public string Scheme => text.Contains(':') ? text.Substring(0, text.IndexOf(':')) : null;
         public override string ToString() => text;
     }
 }

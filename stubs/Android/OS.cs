@@ -33,26 +33,20 @@ namespace Android.OS
 
         internal T Get<T>(string key, T defaultValue) => Map.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
         public bool ContainsKey(string key) => Map.ContainsKey(key);
-        public ICollection<string> KeySet() => Map.Keys;
-        public bool IsEmpty => Map.Count == 0;
-        public void Remove(string key) => Map.Remove(key);
         public string GetString(string key, string defaultValue = null) => Get(key, defaultValue);
         public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
         public void PutString(string key, string value) => Map[key] = value;
         public void PutInt(string key, int value) => Map[key] = value;
-        public void PutLong(string key, long value) => Map[key] = value;
         public void PutBoolean(string key, bool value) => Map[key] = value;
     }
 
-    // The UI thread: one thread working through a queue of messages in time order.
-    public sealed class Looper : Java.Lang.Object
+    // The UI thread: one thread working through a queue of messages in order.
+    internal sealed class Looper
     {
-        private readonly List<(long Due, long Seq, Action Run)> queue = new List<(long, long, Action)>();
+        private readonly Queue<Action> queue = new Queue<Action>();
         private readonly Thread thread;
         private readonly Action<Exception> onError;
-        private long seq;
         private bool busy, quit;
 
         internal Looper(Action<Exception> onError)
@@ -62,22 +56,12 @@ namespace Android.OS
             thread.Start();
         }
 
-        public static Looper MainLooper => Android.Device.Current?.Looper;
-        public static Looper MyLooper() => MainLooper != null && MainLooper.IsCurrentThread ? MainLooper : null;
         public bool IsCurrentThread => Thread.CurrentThread == thread;
 
-        internal void Post(Action action, long delayMillis = 0)
+        internal void Post(Action action)
         {
-            lock (queue)
-            {
-                long due = Environment.TickCount64 + delayMillis;
-                int i = queue.FindIndex(m => m.Due > due);
-                queue.Insert(i < 0 ? queue.Count : i, (due, seq++, action));
-                Monitor.PulseAll(queue);
-            }
+            lock (queue) { queue.Enqueue(action); Monitor.PulseAll(queue); }
         }
-
-        private bool Due => queue.Count > 0 && queue[0].Due <= Environment.TickCount64;
 
         private void Loop()
         {
@@ -86,11 +70,9 @@ namespace Android.OS
                 Action action;
                 lock (queue)
                 {
-                    while (!quit && !Due)
-                        Monitor.Wait(queue, queue.Count == 0 ? -1 : (int)Math.Max(1, queue[0].Due - Environment.TickCount64));
+                    while (!quit && queue.Count == 0) Monitor.Wait(queue);
                     if (quit) return;
-                    action = queue[0].Run;
-                    queue.RemoveAt(0);
+                    action = queue.Dequeue();
                     busy = true;
                 }
                 try { action(); }
@@ -105,10 +87,10 @@ namespace Android.OS
             long end = Environment.TickCount64 + (long)timeout.TotalMilliseconds;
             lock (queue)
             {
-                while (busy || Due)
+                while (busy || queue.Count > 0)
                 {
                     if (Environment.TickCount64 > end) return false;
-                    Monitor.Wait(queue, 20);
+                    Monitor.Wait(queue, 100);
                 }
                 return true;
             }
@@ -117,19 +99,8 @@ namespace Android.OS
         internal void Quit() { lock (queue) { quit = true; Monitor.PulseAll(queue); } }
     }
 
-    public class Handler : Java.Lang.Object
-    {
-        private readonly Looper looper;
-
-        public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper) { }
-        public Handler(Looper looper) { this.looper = looper; }
-
-        public bool Post(Action action) { looper.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { looper.Post(action, delayMillis); return true; }
-    }
-
     [Flags]
-    public enum WakeLockFlags { Partial = 1, ScreenDim = 6, ScreenBright = 10, Full = 26, AcquireCausesWakeup = 0x10000000, OnAfterRelease = 0x20000000 }
+    public enum WakeLockFlags { Partial = 1 }
 
     public class PowerManager : Java.Lang.Object
     {

@@ -29,7 +29,6 @@ namespace Com.Google.Android.Play.Core.Appupdate
 {
     public static class AppUpdateType
     {
-        public const int Flexible = 0;
         public const int Immediate = 1;
     }
 

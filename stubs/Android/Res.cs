@@ -20,7 +20,6 @@ namespace Android
         private static readonly Type[] ViewTypes = typeof(View).Assembly.GetTypes()
             .Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(new[] { typeof(Context) }) != null).ToArray();
 
-        private readonly Assembly app;
         private readonly string dir;
         private readonly Dictionary<(string Kind, int Id), string> names = new Dictionary<(string, int), string>();
         private readonly Dictionary<(string Kind, string Name), int> ids = new Dictionary<(string, string), int>();
@@ -29,7 +28,6 @@ namespace Android
 
         public Res(Assembly app)
         {
-            this.app = app;
             Add("id", "home", Resource.Id.Home);
             Add("id", "text1", Resource.Id.Text1);
             var resource = app?.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.GetNestedType("Id") != null);
@@ -40,7 +38,7 @@ namespace Android
             if (dir != null && Directory.Exists(Path.Combine(dir, "values")))
                 foreach (var file in Directory.GetFiles(Path.Combine(dir, "values"), "*.xml"))
                     foreach (var e in XElement.Load(file).Elements().Where(e => e.Attribute("name") != null))
-                        values[(e.Name.LocalName == "string-array" ? "array" : e.Name.LocalName) + "/" + (string)e.Attribute("name")] = e;
+                        values[e.Name.LocalName + "/" + (string)e.Attribute("name")] = e;
         }
 
         private void Add(string kind, string name, int id) { names[(kind, id)] = name; ids[(kind, name)] = id; }
@@ -64,7 +62,6 @@ namespace Android
         private static string Unescape(string s) => Regex.Replace(s.Trim().Trim('"'), @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value);
 
         public string Value(int id, string kind) => Unescape(ValueOf(kind, Need(id, kind)).Value);
-        public string[] Array(int id) => ValueOf("array", Need(id, "array")).Elements().Select(e => Text(e.Value)).ToArray();
 
         public int Color(int id)
         {
@@ -87,9 +84,7 @@ namespace Android
         private View Build(Context context, XElement e)
         {
             string tag = e.Name.LocalName, simple = tag.Substring(tag.LastIndexOf('.') + 1);
-            if (tag == "include") return Build(context, Load("layout", ((string)e.Attribute("layout")).Split('/').Last()));
-            var type = app?.GetTypes().FirstOrDefault(t => t.FullName == tag && typeof(View).IsAssignableFrom(t))
-                ?? ViewTypes.Where(t => simple.EndsWith(t.Name)).OrderByDescending(t => t.Name.Length).FirstOrDefault();
+            var type = ViewTypes.Where(t => simple.EndsWith(t.Name)).OrderByDescending(t => t.Name.Length).FirstOrDefault();
             if (type == null || e.HasElements && !typeof(ViewGroup).IsAssignableFrom(type)) type = e.HasElements ? typeof(ViewGroup) : typeof(View);
             var view = (View)Activator.CreateInstance(type, context);
             view.Kind = simple;
@@ -99,10 +94,8 @@ namespace Android
                 {
                     case "id": view.Id = IdFor(a.Value.Split('/').Last()); break;
                     case "visibility": view.Visibility = Enum.Parse<ViewStates>(a.Value, true); break;
-                    case "enabled": view.Enabled = bool.Parse(a.Value); break;
                     case "text" when view is TextView t: t.Text = Text(a.Value); break;
                     case "hint" when view is TextView t: t.Hint = Text(a.Value); break;
-                    case "title" when view is AndroidX.AppCompat.Widget.Toolbar t: t.Title = Text(a.Value); break;
                 }
             }
             if (view is ViewGroup group)
@@ -116,9 +109,7 @@ namespace Android
                 menu.Items.Add(new MenuItem
                 {
                     ItemId = IdFor(((string)item.Attribute(A + "id")).Split('/').Last()),
-                    Title = Text((string)item.Attribute(A + "title")),
-                    IsVisible = (string)item.Attribute(A + "visible") != "false",
-                    IsEnabled = (string)item.Attribute(A + "enabled") != "false"
+                    Title = Text((string)item.Attribute(A + "title"))
                 });
         }
     }
@@ -128,7 +119,7 @@ namespace Android
     {
         private static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
 
-        public readonly string Package = "stand.in.app", VersionName = "1.0", Label;
+        public readonly string Package = "stand.in.app", Label;
         public readonly int VersionCode = 1;
         private readonly HashSet<string> permissions;
 
@@ -139,7 +130,6 @@ namespace Android
             var x = XElement.Load(file);
             Package = (string)x.Attribute("package");
             VersionCode = (int?)x.Attribute(A + "versionCode") ?? 1;
-            VersionName = (string)x.Attribute(A + "versionName");
             Label = res.Text((string)x.Element("application")?.Attribute(A + "label"));
             permissions = x.Elements("uses-permission").Select(e => (string)e.Attribute(A + "name")).ToHashSet();
         }

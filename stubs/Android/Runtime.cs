@@ -14,7 +14,6 @@ namespace Android.Runtime
     {
         public RaiseThrowableEventArgs(Exception e) { Exception = e; }
         public Exception Exception { get; }
-        public bool Handled { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property)]

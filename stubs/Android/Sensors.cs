@@ -23,12 +23,10 @@ namespace Android.Locations
         public string Provider { get; set; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
-        public double Altitude { get; set; }
         public float Speed { get; set; }
         public float Bearing { get; set; }
         public float Accuracy { get; set; }
         public long Time { get; set; }
-        public bool HasAltitude { get; set; }
         public bool HasSpeed { get; set; }
         public bool HasBearing { get; set; }
         public bool HasAccuracy { get; set; }
@@ -40,15 +38,12 @@ namespace Android.Locations
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
-        public const string PassiveProvider = "passive";
 
         internal Device Dev;
         internal readonly List<(string Provider, ILocationListener Listener)> Listeners = new List<(string, ILocationListener)>();
         internal readonly HashSet<string> Disabled = new HashSet<string>();
-        internal readonly Dictionary<string, Location> Last = new Dictionary<string, Location>();
 
         public bool IsProviderEnabled(string provider) { lock (Listeners) return !Disabled.Contains(provider); }
-        public Location GetLastKnownLocation(string provider) { lock (Listeners) return Last.GetValueOrDefault(provider); }
 
         public void RequestLocationUpdates(string provider, long minTimeMs, float minDistanceM, ILocationListener listener)
         {
@@ -65,26 +60,22 @@ namespace Android.Locations
 
 namespace Android.Hardware
 {
-    public enum SensorType { Accelerometer = 1, MagneticField = 2, Orientation = 3, Gyroscope = 4, Light = 5 }
+    public enum SensorType { Accelerometer = 1 }
 
-    public enum SensorDelay { Fastest, Game, Ui, Normal }
+    public enum SensorDelay { Game = 1 }
 
-    public enum SensorStatus { NoContact = -1, Unreliable = 0, AccuracyLow = 1, AccuracyMedium = 2, AccuracyHigh = 3 }
+    public enum SensorStatus { }
 
     public class Sensor : Java.Lang.Object
     {
         internal Sensor(SensorType type) { Type = type; }
-        public SensorType Type { get; }
-        public string Name => "Stand-in " + Type;
+        internal SensorType Type { get; }
     }
 
     public class SensorEvent : Java.Lang.Object
     {
-        internal SensorEvent(Sensor sensor, float[] values) { Sensor = sensor; Values = values; Timestamp = DateTime.UtcNow.Ticks * 100; }
-        public Sensor Sensor { get; }
+        internal SensorEvent(float[] values) { Values = values; }
         public IList<float> Values { get; }
-        public long Timestamp { get; }
-        public SensorStatus Accuracy => SensorStatus.AccuracyHigh;
     }
 
     public interface ISensorEventListener
@@ -96,8 +87,6 @@ namespace Android.Hardware
     // Values come from Device.Accel and reach the listeners on the UI thread.
     public class SensorManager : Java.Lang.Object
     {
-        public const float GravityEarth = 9.80665f;
-
         internal readonly List<(Sensor Sensor, ISensorEventListener Listener)> Listeners = new List<(Sensor, ISensorEventListener)>();
         private readonly Dictionary<SensorType, Sensor> sensors = new Dictionary<SensorType, Sensor>();
 
@@ -112,9 +101,6 @@ namespace Android.Hardware
             return true;
         }
 
-        public void UnregisterListener(ISensorEventListener listener) { lock (Listeners) Listeners.RemoveAll(l => l.Listener == listener); }
-        public void UnregisterListener(ISensorEventListener listener, Sensor sensor) { lock (Listeners) Listeners.RemoveAll(l => l.Listener == listener && l.Sensor == sensor); }
-
-        internal IEnumerable<(Sensor Sensor, ISensorEventListener Listener)> Of(SensorType type) { lock (Listeners) return Listeners.Where(l => l.Sensor.Type == type).ToList(); }
+        internal IEnumerable<ISensorEventListener> Of(SensorType type) { lock (Listeners) return Listeners.Where(l => l.Sensor.Type == type).Select(l => l.Listener).ToList(); }
     }
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
-using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views;
 
@@ -22,7 +21,6 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Selected { get; set; }
-        public Java.Lang.Object Tag { get; set; }
         public event EventHandler Click;
 
         public virtual bool PerformClick()
@@ -31,7 +29,6 @@ namespace Android.Views
             return Click != null;
         }
 
-        public void SetBackgroundColor(Color color) { }
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public View FindViewById(int id) => Find(v => v.Id == id);
 
@@ -52,11 +49,7 @@ namespace Android.Views
 
         public ViewGroup(Context context) : base(context) { }
 
-        public int ChildCount => children.Count;
-        public View GetChildAt(int index) => children[index];
         public void AddView(View child) => children.Add(child);
-        public void RemoveView(View child) => children.Remove(child);
-        public void RemoveAllViews() => children.Clear();
         internal override IEnumerable<View> Children => children;
     }
 
@@ -80,40 +73,19 @@ namespace Android.Views
     public interface IMenuItem
     {
         int ItemId { get; }
-        string Title { get; }
-        bool IsVisible { get; }
-        bool IsEnabled { get; }
-        IMenuItem SetTitle(string title);
-        IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
     }
 
-    public interface IMenu
-    {
-        int Size();
-        IMenuItem GetItem(int index);
-        IMenuItem FindItem(int id);
-        void Clear();
-    }
+    public interface IMenu { }
 
     internal class MenuItem : IMenuItem
     {
         public int ItemId { get; set; }
         public string Title { get; set; }
-        public bool IsVisible { get; set; } = true;
-        public bool IsEnabled { get; set; } = true;
-        public IMenuItem SetTitle(string title) { Title = title; return this; }
-        public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
     }
 
     internal class Menu : IMenu
     {
         internal readonly List<MenuItem> Items = new List<MenuItem>();
-        public int Size() => Items.Count;
-        public IMenuItem GetItem(int index) => Items[index];
-        public IMenuItem FindItem(int id) => Items.FirstOrDefault(i => i.ItemId == id);
-        public void Clear() => Items.Clear();
     }
 
     public class MenuInflater : Java.Lang.Object
@@ -135,9 +107,7 @@ namespace Android.Widget
         public string Text { get => text; set { text = value ?? ""; Error = null; } }
         public string Hint { get; set; }
         public string Error { get; set; }
-        public void SetText(int resId) => Text = Context.GetString(resId);
         public void SetError(string error, Drawable icon) => Error = error;
-        public void SetTextColor(Color color) { }
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         internal override string Describe() => $"\"{Text}\"" + (Error != null ? $" error=\"{Error}\"" : "");
     }
@@ -150,15 +120,6 @@ namespace Android.Widget
     public class Button : TextView
     {
         public Button(Context context) : base(context) { }
-    }
-
-    public class ProgressBar : View
-    {
-        public ProgressBar(Context context) : base(context) { }
-        public int Progress { get; set; }
-        public int Max { get; set; } = 100;
-        public bool Indeterminate { get; set; }
-        internal override string Describe() => Indeterminate ? null : $"{Progress}/{Max}";
     }
 
     public abstract class AdapterView : ViewGroup
@@ -297,14 +258,11 @@ namespace Android.Widget
     {
         private readonly IList<T> items;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, new List<T>()) { }
         public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource) { items = objects; }
 
         public override int Count => items.Count;
         public new T GetItem(int position) => items[position];
         internal override object ItemAt(int position) => items[position];
-        public void Add(T item) { items.Add(item); NotifyDataSetChanged(); }
-        public void Clear() { items.Clear(); NotifyDataSetChanged(); }
     }
 
     public enum ToastLength { Short, Long }
@@ -317,7 +275,6 @@ namespace Android.Widget
         private Toast(Context context, string text) { this.context = context; this.text = text; }
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text);
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context, context.GetString(resId));
         public void Show() => context.D.Toast(text);
     }
 }

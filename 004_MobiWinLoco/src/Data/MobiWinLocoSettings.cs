@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using Android.Content;
-using CytaRix.Mono.Android.Logging;
 using CytaRix.Logging;
 using FenreTor.Apps.PlatformHandler;
 using FenreTor.AppService.MaterialLoadServiceConsumer;

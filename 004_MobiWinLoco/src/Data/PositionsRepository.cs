@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Android.Content;
 using Android.Database;
 using Android.Database.Sqlite;
 using CytaRix.Logging;

@@ -6,7 +6,6 @@ using Android.Runtime;
 using AndroidX.AppCompat.App;
 using CytaRix.Logging;
 using Java.Lang;
-using FenreTor.Apps.PlatformHandler.Activities;
 using Thread = Java.Lang.Thread;
 
 namespace MobiWinLoco.GUI

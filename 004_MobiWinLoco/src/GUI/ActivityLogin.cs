@@ -12,7 +12,6 @@ using Android.Content.PM;
 using Android.Locations;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
@@ -27,7 +26,6 @@ using FenreTor.AppService.PortalServiceConsumer;
 using FenreTor.AppService.PositionServiceConsumer;
 using MobiWinLoco.General;
 using MobiWinLoco.General.Models;
-using MobiWinLoco.Helpers;
 using Exception = System.Exception;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
@@ -618,18 +616,18 @@ namespace MobiWinLoco.GUI
         {
             AppSession.LoggedInEvent -= PositionServiceClient_LoggedIn;
             // A null response gives a null ResponseCode. That matches no case, so it takes the
-            // default branch, the same as ServerNotReached.
+            // default branch, the same as an unreached server.
             switch (authenticateVehicleResponse?.ResponseCode)
             {
-                case AuthenticateVehicleResponse.AuthenticationSuccessCode.Success:
+                case AuthenticateVehicleResponse.AuthenticationSuccessCode.Successful:
                     // This flag is global for the device, so clearing it here allows offline login
                     // again for every saved credential.
                     AppSession.PlatformHandler.SetBoolConfig("ForceLoggedOut", false); // User has successfully logged in, reset any attempts to force logout globally
                     HandleLogin(authenticateVehicleResponse.Vehicle);
                     break;
-                // InvalidPassword is treated as the vehicle already being in use by another
-                // driver. The user can force the login or go back to the form.
-                case AuthenticateVehicleResponse.AuthenticationSuccessCode.InvalidPassword:
+                // The vehicle is already in use by another driver. The user can force the login
+                // or go back to the form.
+                case AuthenticateVehicleResponse.AuthenticationSuccessCode.VehicleAlreadyActive:
                     AppSession.PlatformHandler.ShowMessageNonBlocking(Strings.AnotherUserUsesThisVehicleNow, 
                         Strings.ForceLogOutCurrentActiveDriverQuestion,
                         Strings.ButtonYes, Strings.ButtonNo, null, false, eDialogIcons.MessageboxError, 
@@ -645,11 +643,10 @@ namespace MobiWinLoco.GUI
                             }
                         });             
                     break;
-                case AuthenticateVehicleResponse.AuthenticationSuccessCode.ServerError:
+                case AuthenticateVehicleResponse.AuthenticationSuccessCode.Fail:
                     AppSession.Logger.LogMessage(CytaRix.Logging.LogSeverity.Info, $"Failed to login vehicle: {authenticateVehicleResponse.Message}");
                     HandleFailedLogin(true);
                     break;
-                case AuthenticateVehicleResponse.AuthenticationSuccessCode.ServerNotReached:
                 default:
                     if (allowedOfflineLogin)
                     {
@@ -748,8 +745,8 @@ namespace MobiWinLoco.GUI
                 AppSession.SenderThread.CouldSendLastPositionBatch = false;
             }
 
-            AppSession.AppInfoServiceClient.AddAppVersion(FenreTor.AppService.AppInfoService.eAppType.FenreTor_Loco_2020,
-                FenreTor.AppService.AppInfoService.eOSType.Android,
+            AppSession.AppInfoServiceClient.AddAppVersion((int)FenreTor.AppService.AppInfoService.eAppType.FenreTor_Loco_2020,
+                (int)FenreTor.AppService.AppInfoService.eOSType.Android,
                 AppSession.ApplicationVersionCode.ToString(), AppSession.PlatformHandler.GetDeviceName(),
                 AppSession.PlatformHandler.GetOSVersion());
 
@@ -897,7 +894,7 @@ namespace MobiWinLoco.GUI
             {
                 using (HttpClient client = new HttpClient())
                 {
-                    HttpResponseMessage result = client.GetAsync($"http://webservices.apps.example/QAAppPortal/Apps/{PackageName}/GooglePlayInfo/info.txt").Result;
+                    HttpResponseMessage result = client.GetAsync($"{AppSession.PortalClient.PortalUrl}Apps/{PackageName}/GooglePlayInfo/info.txt").Result;
 
                     if (result.IsSuccessStatusCode)
                     {

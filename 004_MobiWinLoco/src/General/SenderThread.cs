@@ -1,14 +1,13 @@
 using Android.Content;
-using CytaRix.DateTimeServices;
 using CytaRix.Logging;
 using MobiWinLoco.Services;
 using FenreTor.AppService.MaterialLoadServiceConsumer;
 using FenreTor.AppService.PositionServiceConsumer;
-using Mono.Android.GIS.GPS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using ServiceResponseCode = FenreTor.AppService.MaterialLoadServiceConsumer.ServiceResponseCode;
 
 namespace MobiWinLoco.General
 {
@@ -167,7 +166,7 @@ namespace MobiWinLoco.General
 
 		/// <summary>
 		/// Handles the reply to a position batch. UserState must hold the List&lt;int&gt; of ids
-		/// that were submitted, because those ids are deleted on every code except Fail.
+		/// that were submitted, because those ids are deleted on every code except InternalError.
 		/// </summary>
 		public void PositionServiceClient_PositionsSubmitted(object sender, SubmitPositionsWithDeviceIdentifierCompletedEventArgs e)
 		{
@@ -179,10 +178,10 @@ namespace MobiWinLoco.General
 			}
 			else
 			{
-				// TransportInactive and InvalidDeviceIdentifier log the user out. Since neither is
-				// Fail, they then fall through to the delete branch, so the batch is still removed
+				// Unauthorized and InvalidDeviceIdentifier log the user out. Since neither is
+				// InternalError, they then fall through to the delete branch, so the batch is still removed
 				// locally.
-				if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.TransportInactive)
+				if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.Unauthorized)
 				{
 					AppSession.LogInfo("Could not submit positions. Vehicle is probably inactive");
 					CouldSendLastPositionBatch = false;
@@ -195,8 +194,8 @@ namespace MobiWinLoco.General
 					AppSession.LoggedIn = false;
 				}
 
-				// Only Fail keeps the positions for a retry, and every other code deletes them.
-				if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.Fail)
+				// Only InternalError keeps the positions for a retry, and every other code deletes them.
+				if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.InternalError)
 				{
 					AppSession.Logger.LogMessage(LogSeverity.Error, "Failed to submit positions");
 					CouldSendLastPositionBatch = false;
@@ -214,7 +213,7 @@ namespace MobiWinLoco.General
 					// The positions are already deleted at this point. A forced logout is only
 					// flagged when the user is still logged in, and that flag stops all further
 					// sends in SendThread.
-					if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.ForcedLogout)
+					if (e.Result.ResponseCode == SubmitPositionsResponse.SubmitPositionSuccessCode.VehicleAlreadyActive)
 					{
 						if (AppSession.LoggedIn)
 						{

@@ -18,9 +18,6 @@ using CytaRix.GIS.GPS;
 using CytaRix.Logging;
 using MobiWinLoco.GUI;
 using FenreTor.AppService.PositionServiceConsumer;
-using FenreTor.AppService.PositionServiceConsumer.Client;
-using FenreTor.AppService.RestServices.Consumer;
-using FenreTor.AppService.RestServices.Consumer.Enumerators;
 
 namespace MobiWinLoco.Services
 {
@@ -386,7 +383,7 @@ namespace MobiWinLoco.Services
                     dfSpeed = gpsReading.SpeedKmH,
                     iDirection = (int)gpsReading.Heading,
                     iStatus = iServiceStatus,
-                    fixQuality = gpsReading.FixQuality,
+                    fixQuality = gpsReading.FixQuality == GPSReading.GPSFixQuality.Dr ? GPSFixQuality.NoFix : (GPSFixQuality)(int)gpsReading.FixQuality,
                     DistanceTravelled = travelDistanceSincePreviousVehicleHistory,
                     iOriginalStatus = General.AppSession.GetOriginalStatus(iServiceStatus),
                     VehicleNumber = General.AppSession.VehicleNumber

@@ -7,7 +7,7 @@ using CytaRix.Logging;
 using MobiWinLoco.General.Models;
 using MobiWinLoco.General.Repositories;
 
-namespace MobiWinLoco.Data.Repositories
+namespace MobiWinLoco.Data
 {
     /// <summary>
     /// Keeps the vehicle logins on the device, one row per customer code and vehicle number pair,

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace MobiWinLoco.Data.Repositories
+namespace MobiWinLoco.Data
 {
     /// <summary>
     /// Queue of material loads waiting to be sent; failures are logged and reported as false or

@@ -2,7 +2,6 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Util;
 using AndroidX.AppCompat.App;
 using Com.Google.Android.Play.Core.Appupdate;
 using Java.Lang;

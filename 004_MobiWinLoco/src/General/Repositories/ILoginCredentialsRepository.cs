@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using MobiWinLoco.General.Models;
+
+namespace MobiWinLoco.General.Repositories
+{
+	public interface ILoginCredentialsRepository
+	{
+		bool InsertOrUpdate(LoginCredentialsModel loginCredentials);
+		List<LoginCredentialsModel> GetLoginCredentials();
+		LoginCredentialsModel GetLoginCredentials(string customerCode, string vehicleNumber);
+		bool Delete(params int[] ids);
+		bool Delete(List<int> ids);
+		bool DeleteAll();
+	}
+}
