@@ -1,10 +1,8 @@
 // Stand-in for the AndroidX libraries (AppCompat, Core, Fragment) (not the real framework)
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.OS;
 using Android.Views;
 using AndroidX.AppCompat.Widget;

@@ -1,5 +1,4 @@
 // Stand-in for Android.Locations and Android.Hardware (not the real framework)
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.OS;
