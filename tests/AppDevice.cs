@@ -19,10 +19,12 @@ public sealed class AppDevice : IDisposable
     public StubServer Server { get; } = StubServer.Start();
     public Device Device { get; }
 
-    public AppDevice()
+    /// <param name="beforeLaunch">Sets the device up before the app starts (SDK level, store update, installed build).</param>
+    public AppDevice(Action<Device> beforeLaunch = null)
     {
         Device = new Device(Path.Combine(Path.GetTempPath(), "MobiWinLocoDevice_" + Guid.NewGuid().ToString("N")), typeof(MobiWinLoco.GUI.ActivityMain).Assembly);
         Device.Context.GetSharedPreferences("MobiWinLoco", FileCreationMode.Private).Edit().PutString("PortalUrl", Server.PortalUrl).Commit();
+        beforeLaunch?.Invoke(Device);
         Device.Launch();
     }
 
@@ -39,6 +41,14 @@ public sealed class AppDevice : IDisposable
         Device.Grant();
         Until(() => Device.CurrentActivity?.GetType().Name == "ActivityLogin" && Device.CurrentDialog == null
             && Device.PendingPermissions.Length == 0 && Device.FindView("login_form")?.Visibility == ViewStates.Visible);
+    }
+
+    /// <summary>Fills the login form and presses the login button.</summary>
+    public void LogIn(string customerCode, string vehicleNumber)
+    {
+        Device.Type("customer_code", customerCode);
+        Device.Type("vehicle_number", vehicleNumber);
+        Device.Click("email_sign_in_button");
     }
 
     public void Dispose()

@@ -72,6 +72,7 @@ namespace MobiWinLoco.GUI
             }
 
             AppSession.PositioningServiceActivityUpdated += AppSession_PositioningServiceActivityUpdated;
+            AppSession.ForceLogOut += AppSession_ForceLogOut;
 
             powerSaveReceiver = new PowerSaveBroadcastReceiver(this);
             RegisterReceiver(powerSaveReceiver, PowerSaveBroadcastReceiver.GetIntentFilter());
@@ -84,6 +85,7 @@ namespace MobiWinLoco.GUI
         {
             UnregisterReceiver(powerSaveReceiver);
             AppSession.PositioningServiceActivityUpdated -= AppSession_PositioningServiceActivityUpdated;
+            AppSession.ForceLogOut -= AppSession_ForceLogOut;
             SenderThread.ProjectListUpdated -= SenderThread_ProjectListUpdated;
             base.OnDestroy();
         }
@@ -116,10 +118,23 @@ namespace MobiWinLoco.GUI
         private void LogOut()
         {
             AppSession.LoggedIn = false;
-            AppSession.PositioningServiceRunning = false;
-            StopService(new Intent(this, typeof(PositioningService)));
+            StopLogging();
             StartActivity(typeof(ActivityLogin));
             Finish();
+        }
+
+        /// <summary>
+        /// A forced logout ends the logging as a log out does; ActivityBase shows the login.
+        /// </summary>
+        private void AppSession_ForceLogOut(object sender, EventArgs e)
+        {
+            StopLogging();
+        }
+
+        private void StopLogging()
+        {
+            AppSession.PositioningServiceRunning = false;
+            StopService(new Intent(this, typeof(PositioningService)));
         }
 
         private void ShowDialog(DialogBase dialog)

@@ -146,6 +146,8 @@ namespace MobiWinLoco.General
 
 			StopBackgroundTimer();
 			SenderThread.StopSenderThread();
+			PositionServiceClient.PositionsWithDeviceIdentifierSubmitted -= SenderThread.PositionServiceClient_PositionsSubmitted;
+			PositionServiceClient.MaterialLoadRegistered -= SenderThread.ServiceClient_MaterialLoadRegistered;
 			LoggedIn = false;
 			Initialized = false;
 			databaseHelper.Close();
