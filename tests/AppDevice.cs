@@ -56,6 +56,7 @@ public sealed class AppDevice : IDisposable
         Device.Run(AppSession.Close);
         Device.Dispose();
         Server.Dispose();
-        Directory.Delete(Device.Folder, true);
+        try { Directory.Delete(Device.Folder, true); }
+        catch (IOException) { } // a late log line may still be written while the folder is deleted
     }
 }

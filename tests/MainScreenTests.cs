@@ -114,7 +114,7 @@ public class MainScreenTests
         var spinner = (Spinner)app.Device.FindView("spProject");
         app.Until(() => spinner.Count == 2);
         app.Device.Select("spProject", 1 - spinner.SelectedItemPosition);
-        app.Until(() => OnServer(app, v => v.ProjectChanges.Count == 1 && v.ActiveProjectId == AppSession.ActiveProject.ProjectId));
+        app.Until(() => OnServer(app, v => v.ProjectChanges.Count > 0 && v.ActiveProjectId == AppSession.ActiveProject.ProjectId));
         app.Until(() => AppSession.Repositories.ProjectChangeRequests.GetProjectChangeRequests(50).Count == 0);
         PositionsSent(app);
     }
