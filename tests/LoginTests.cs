@@ -91,7 +91,7 @@ public class LoginTests
         app.GrantAll();
         app.LogIn("NOSUCH", "1001");
         app.Until(() => View(app, "customer_code").Error == Strings.InvalidCustomerKey && app.Device.FindView("login_form").Visibility == ViewStates.Visible);
-        app.LogIn("DEMO", "9999");
+        app.LogIn("DEMO", "2001"); // PLAIN's vehicle, unknown to DEMO's service
         app.Until(() => View(app, "vehicle_number").Error == Strings.InvalidVehicle && app.Device.FindView("login_form").Visibility == ViewStates.Visible);
         lock (app.Server.State) app.Server.State.Vehicle("1002").ActiveDevice = Guid.NewGuid();
         app.LogIn("DEMO", "1002");
@@ -153,22 +153,28 @@ public class LoginTests
     }
 
     [Theory]
-    [InlineData("positive")]
-    [InlineData("negative")]
-    public void PortalUpdateDownloadsWithProgressAndAsksToInstallOrGoesOnWithTheLogin(string button)
+    [InlineData("positive", true)]
+    [InlineData("positive", false)]
+    [InlineData("negative", true)]
+    public void PortalUpdateDownloadsWithProgressAndAsksToInstallOrGoesOnWithTheLogin(string button, bool packageThere)
     {
         using var app = new AppDevice();
         lock (app.Server.State) app.Server.State.Apps[Package].VersionCode = 50704400;
         app.GrantAll();
         var percents = new List<int>();
         AppSession.PortalClient.UpdateProgressChanged += p => { lock (percents) percents.Add(p); };
+        app.LogIn("NOSUCH", "1001"); // a failed press before: the question still comes once
+        app.Until(() => View(app, "customer_code").Error == Strings.InvalidCustomerKey && app.Device.FindView("login_form").Visibility == ViewStates.Visible);
         app.LogIn("DEMO", "1001");
         app.Until(() => app.Device.DialogTitle == Strings.NewVersion);
+        if (!packageThere)
+            lock (app.Server.State) app.Server.State.Apps[Package].VersionCode = 50704500; // gone when it is fetched
         app.Device.DialogButton(button);
-        app.Until(() => On(app, "ActivityMain"));
-        bool yes = button == "positive";
-        Assert.Equal(yes, app.Device.RecordedIntents.Any(i => i.Type == "application/vnd.android.package-archive" && i.Data.ToString() == "file://" + DataFile(Package + ".apk")));
-        lock (percents) Assert.Equal(yes ? 100 : 0, percents.LastOrDefault());
+        bool installs = button == "positive" && packageThere;
+        app.Until(() => installs ? app.Device.RecordedIntents.Any(i => i.Type == "application/vnd.android.package-archive" && i.Data.ToString() == "file://" + DataFile(Package + ".apk"))
+            : On(app, "ActivityMain"));
+        Assert.Null(app.Device.CurrentDialog);
+        lock (percents) Assert.Equal(installs ? 100 : 0, percents.LastOrDefault());
     }
 
     [Theory]

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Widget;
 using CytaRix.Logging;
@@ -156,12 +158,25 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void LogOutAfterTheConfirmationStopsLoggingAndShowsTheLogin()
+    public void LogOutAfterTheConfirmationStopsLoggingAndBackClosesTheSessionOnceTheRepliesAreIn()
     {
         using var app = LoggedIn();
+        using var release = new ManualResetEventSlim();
+        using var held = new ManualResetEventSlim();
+        var server = Task.Run(() => { lock (app.Server.State) { held.Set(); release.Wait(); } }); // the replies wait
+        held.Wait();
+        app.Device.Click("btnStatus5");
+        app.Device.Type("etAmount", "7");
+        app.Device.DialogButton("positive");
         app.Device.Menu("menuLogOut");
         app.Device.Click("BtnYes");
         app.Until(() => app.Device.CurrentActivity?.GetType().Name == "ActivityLogin" && !AppSession.LoggedIn && !app.Device.WakeLockHeld);
-        PositionsSent(app);
+        string log = ((FileLogger)AppSession.Logger).GetLogFilePath(DateTime.Now);
+        var back = Task.Run(app.Device.Back);
+        Assert.True(SpinWait.SpinUntil(() => !AppSession.Initialized, AppDevice.Timeout));
+        release.Set();
+        Assert.True(back.Wait(AppDevice.Timeout) && server.Wait(AppDevice.Timeout));
+        Assert.True(OnServer(app, v => v.MaterialLoggings.Any(l => l.Amount == 7)));
+        Assert.DoesNotContain("Failed", File.ReadAllText(log));
     }
 }

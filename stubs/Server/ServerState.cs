@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using CytaRix.GIS;
 using Newtonsoft.Json;
 using ML = FenreTor.AppService.MaterialLoadServiceConsumer;
@@ -34,7 +35,12 @@ namespace Server
             return state;
         }
 
-        public Vehicle Vehicle(string number) => Vehicles.FirstOrDefault(v => v.Number == number?.Trim());
+        /// <summary>The customer whose service address the current request came to; null at the address common to all.</summary>
+        public static readonly AsyncLocal<Customer> RequestCustomer = new AsyncLocal<Customer>();
+
+        /// <summary>Null when unknown, or when it belongs to another customer than the one the request came to.</summary>
+        public Vehicle Vehicle(string number) => Vehicles.FirstOrDefault(v => v.Number == number?.Trim()
+            && (RequestCustomer.Value == null || CustomerOf(v) == RequestCustomer.Value));
 
         public Customer Customer(string code) => Customers.FirstOrDefault(c => string.Equals(c.Code, code?.Trim(), StringComparison.OrdinalIgnoreCase));
 

@@ -66,6 +66,22 @@ namespace Server
         void Map()
         {
             var builder = (IApplicationBuilder)app;
+            // A customer's service address is ServiceUrl + its code + "/": the same services, knowing only its vehicles.
+            builder.Use((context, next) =>
+            {
+                string[] segments = context.Request.Path.Value.Split('/', 4);
+                Customer customer = null;
+                if (segments.Length == 4 && segments[1] + "/" == ServicePath)
+                    lock (State)
+                        customer = State.Customer(segments[2]);
+                if (customer != null)
+                {
+                    ServerState.RequestCustomer.Value = customer;
+                    context.Request.Path = "/" + ServicePath + segments[3];
+                }
+                return next(context);
+            });
+            builder.UseRouting();
             builder.UseSoapEndpoint<PositioningService>("/" + ServicePath + "PositioningService.svc/basic", new SoapEncoderOptions(), SoapSerializer.DataContractSerializer);
             builder.UseSoapEndpoint<MaterialLoadService>("/" + ServicePath + "MaterialLoadService.svc/basic", new SoapEncoderOptions(), SoapSerializer.DataContractSerializer);
             app.MapGet(PortalPath + "Apps/{package}/Connect", Connect);
@@ -91,7 +107,7 @@ namespace Server
                     resultCode = "InvalidCustomerProjectOrPackage";
                 else
                 {
-                    serviceUrl = ServiceUrl;
+                    serviceUrl = ServiceUrl + customer.Code + "/";
                     var doc = XDocument.Parse(customer.Settings);
                     doc.Root.SetElementValue("ServiceUrl", serviceUrl);
                     settings = doc.ToString(SaveOptions.DisableFormatting);

@@ -416,7 +416,11 @@ namespace MobiWinLoco.GUI
 
             // The connection handler removes itself on the first result, so adding it again on
             // each login press is balanced. The update handlers are only removed in OnDestroy, so
-            // a second login attempt on the same screen adds them a second time.
+            // they are removed here first, and a second login attempt leaves one of each.
+            AppSession.PortalClient.NewVersionFound -= PortalClient_NewVersionFound;
+            AppSession.PortalClient.UpdateBegin -= PortalClient_UpdateBegin;
+            AppSession.PortalClient.UpdateProgressChanged -= PortalClient_UpdateProgressChanged;
+            AppSession.PortalClient.UpdateFinished -= PortalClient_UpdateFinished;
             AppSession.PortalClient.PortalConnectionResult += PortaClient_PortalConnected;
             AppSession.PortalClient.NewVersionFound += PortalClient_NewVersionFound;
             AppSession.PortalClient.UpdateBegin += PortalClient_UpdateBegin;
@@ -528,6 +532,12 @@ namespace MobiWinLoco.GUI
                 // expected to have filled them before this event fires.
                 AppSession.GlobalSettings.ServiceUrl = response.ServiceUrl;
                 SetServiceUrls(response.ServiceUrl);
+                // While the accepted update downloads, its end goes on with the login
+                // (PortalClient_UpdateFinished).
+                if (bUpdate)
+                {
+                    return;
+                }
 
                 // Handle Combo transition info here.
                 if (AppSession.GlobalSettings.ComboTransitionDeadline != null &&

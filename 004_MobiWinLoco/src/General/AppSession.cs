@@ -30,6 +30,11 @@ namespace MobiWinLoco.General
 		/// </summary>
 		private const int BackgroundTimeoutMs = 2000;
 
+		/// <summary>
+		/// Longest wait for the sender to finish when the session closes: the services' timeout.
+		/// </summary>
+		private static readonly TimeSpan SenderStopTimeout = TimeSpan.FromSeconds(30);
+
 		private static DatabaseHelper databaseHelper;
 		private static FileLogger posLogger;
 		private static Timer backgroundTimer;
@@ -145,11 +150,12 @@ namespace MobiWinLoco.General
 				return;
 
 			StopBackgroundTimer();
-			SenderThread.StopSenderThread();
-			PositionServiceClient.PositionsWithDeviceIdentifierSubmitted -= SenderThread.PositionServiceClient_PositionsSubmitted;
-			PositionServiceClient.MaterialLoadRegistered -= SenderThread.ServiceClient_MaterialLoadRegistered;
 			LoggedIn = false;
 			Initialized = false;
+			// The sender's last pass and the replies to it still use the database.
+			SenderThread.StopSenderThreadAndWait(SenderStopTimeout);
+			PositionServiceClient.PositionsWithDeviceIdentifierSubmitted -= SenderThread.PositionServiceClient_PositionsSubmitted;
+			PositionServiceClient.MaterialLoadRegistered -= SenderThread.ServiceClient_MaterialLoadRegistered;
 			databaseHelper.Close();
 			LogInfo("Session closed");
 		}

@@ -20,6 +20,8 @@ namespace MobiWinLoco.General
 		private int sendIntervalSeconds;
 		private readonly ManualResetEvent eventStopSenderThread = new ManualResetEvent(false);
 		private readonly AutoResetEvent eventTriggerSend = new AutoResetEvent(false);
+		// Replies to sends that are still to come; the session waits for them before the database closes.
+		private int pendingReplies;
 		public bool CouldSendLastPositionBatch { get; set; }
 
 		public delegate void SendEventHandler();
@@ -65,6 +67,35 @@ namespace MobiWinLoco.General
 		public void StopSenderThread()
 		{
 			eventStopSenderThread.Set();
+		}
+
+		/// <summary>
+		/// Stop the sender thread and wait, up to the timeout, until its last pass is done and the
+		/// replies to its material-load sends are handled
+		/// </summary>
+		public void StopSenderThreadAndWait(TimeSpan timeout)
+		{
+			StopSenderThread();
+			SpinWait.SpinUntil(() => senderThread == null && Volatile.Read(ref pendingReplies) == 0, timeout);
+		}
+
+		/// <summary>
+		/// Counts the reply as pending until its callback has run
+		/// </summary>
+		private Action<T> Pending<T>(Action<T> onReply)
+		{
+			Interlocked.Increment(ref pendingReplies);
+			return reply =>
+			{
+				try
+				{
+					onReply(reply);
+				}
+				finally
+				{
+					Interlocked.Decrement(ref pendingReplies);
+				}
+			};
 		}
 
 		/// <summary>
@@ -117,10 +148,6 @@ namespace MobiWinLoco.General
 					catch (Exception)
 					{
 					}
-
-					// Clearing the stop signal here means a stop raised during the sends is lost,
-					// and only a stop that arrives during the wait ends the loop.
-					eventStopSenderThread.Reset();
 				}
 			}
 			catch (Exception)
@@ -363,7 +390,7 @@ namespace MobiWinLoco.General
 						// The callback runs later and captures the loop variable, so each reply
 						// deletes its own request. On a non-Ok status the request is still
 						// removed, and on a null response it is kept.
-						AppSession.MaterialLoadServiceClient.FinishMaterialLoad(finishRequest, response =>
+						AppSession.MaterialLoadServiceClient.FinishMaterialLoad(finishRequest, Pending<FinishMaterialLoadResponse>(response =>
 						{
 							if (response == null)
 							{
@@ -382,7 +409,7 @@ namespace MobiWinLoco.General
 
 								AppSession.Repositories.FinishMaterialLoadRequests.Delete(new System.Guid[] { finishRequest.Identifier });
 							}
-						});
+						}));
 					}
 				}
 			}
@@ -405,7 +432,7 @@ namespace MobiWinLoco.General
 
 				if (materialLoggingRequests != null && materialLoggingRequests.Count > 0)
 				{
-					AppSession.MaterialLoadServiceClient.StartAndFinishMaterialLoad(materialLoggingRequests, response =>
+					AppSession.MaterialLoadServiceClient.StartAndFinishMaterialLoad(materialLoggingRequests, Pending<MaterialLoggingResponse>(response =>
 					{
 						if (response == null)
 						{
@@ -424,7 +451,7 @@ namespace MobiWinLoco.General
 
 							AppSession.Repositories.MaterialLoggingRequests.Delete(materialLoggingRequests.Select(r => r.Identifier).ToList());
 						}
-					});
+					}));
 				}
 			}
 			catch (Exception ex)
@@ -448,7 +475,7 @@ namespace MobiWinLoco.General
 					{
 						// As with the other queues, any non-null reply removes the request by its
 						// Id. A null reply leaves it for the next pass.
-						AppSession.MaterialLoadServiceClient.ProjectChange(projectChangeRequest, projectChangeRequest.VehicleNumber, response =>
+						AppSession.MaterialLoadServiceClient.ProjectChange(projectChangeRequest, projectChangeRequest.VehicleNumber, Pending<ProjectChangeResponse>(response =>
 						{
 							if (response != null)
 							{
@@ -465,7 +492,7 @@ namespace MobiWinLoco.General
 									AppSession.Repositories.ProjectChangeRequests.Delete(new int[] { projectChangeRequest.Id });
 								}
 							}
-						});
+						}));
 					}
 				}
 			}

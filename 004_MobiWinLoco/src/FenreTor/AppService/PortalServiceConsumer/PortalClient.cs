@@ -19,7 +19,8 @@ namespace FenreTor.AppService.PortalServiceConsumer
 		public delegate void UpdateFinishedHandler(bool bSuccess, string strUpdateFilePath);
 
 		/// <summary>
-		/// Raised last on every Connect; the response is null when the portal could not be reached.
+		/// Raised on every Connect, before the update that the user accepted is downloaded; the
+		/// response is null when the portal could not be reached.
 		/// </summary>
 		public event PortalConnectionResultHandler PortalConnectionResult;
 
@@ -75,13 +76,13 @@ namespace FenreTor.AppService.PortalServiceConsumer
 			if (response != null && response.ResultCode == eResultCode.Ok && !string.IsNullOrEmpty(response.NewVersion) && !string.IsNullOrEmpty(response.UpdateUrl) && NewVersionFound != null)
 			{
 				bUpdate = NewVersionFound(response.NewVersion);
-				if (bUpdate)
-				{
-					DownloadUpdate(response.UpdateUrl, Path.Combine(downloadDirectory, packageName + ".apk"));
-				}
 			}
 
 			PortalConnectionResult?.Invoke(response, bUpdate);
+			if (bUpdate)
+			{
+				DownloadUpdate(response.UpdateUrl, Path.Combine(downloadDirectory, packageName + ".apk"));
+			}
 		}
 
 		private void DownloadUpdate(string updateUrl, string filePath)
