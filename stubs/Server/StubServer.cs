@@ -32,7 +32,6 @@ namespace Server
         public string PortalUrl => BaseUrl + PortalPath;
         public string ServiceUrl => BaseUrl + ServicePath;
         public string ServiceUrlWithoutSlash => ServiceUrl.TrimEnd('/');
-        public int Port { get; private set; }
         /// <summary>Lock it while reading what clients may still be changing.</summary>
         public ServerState State { get; }
 
@@ -42,14 +41,13 @@ namespace Server
             State = state;
         }
 
-        /// <param name="port">0 picks a free port.</param>
-        /// <param name="dataFile">The seed; data.json beside this assembly when null.</param>
-        public static StubServer Start(int port = 0, string dataFile = null)
+        /// <summary>Starts on a free port, seeded from data.json beside this assembly.</summary>
+        public static StubServer Start()
         {
-            var state = ServerState.Load(dataFile ?? Path.Combine(Path.GetDirectoryName(typeof(StubServer).Assembly.Location), "data.json"));
+            var state = ServerState.Load(Path.Combine(Path.GetDirectoryName(typeof(StubServer).Assembly.Location), "data.json"));
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
-            builder.WebHost.UseKestrel(o => o.Listen(IPAddress.Loopback, port));
+            builder.WebHost.UseKestrel(o => o.Listen(IPAddress.Loopback, 0));
             builder.Services.AddSoapCore();
             builder.Services.AddSingleton(state);
             builder.Services.AddSingleton<PositioningService>();
@@ -58,8 +56,7 @@ namespace Server
             server.Map();
             server.app.StartAsync().GetAwaiter().GetResult();
             var address = server.app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-            server.Port = new Uri(address).Port;
-            server.BaseUrl = $"http://127.0.0.1:{server.Port}/";
+            server.BaseUrl = $"http://127.0.0.1:{new Uri(address).Port}/";
             return server;
         }
 
