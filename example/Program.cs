@@ -14,6 +14,7 @@ using FenreTor.AppService.PositionServiceConsumer;
 using FenreTor.AppService.RestServices.ActionPoints;
 using FenreTor.AppService.RestServices.Clients;
 using FenreTor.AppService.RestServices.Clients.Droid;
+using FenreTor.AppService.RestServices.CommonModels;
 using FenreTor.AppService.RestServices.Elrapp;
 using FenreTor.AppService.RestServices.VehicleAppInfo;
 using FenreTor.AppService.RestServices.VehicleExtraData;
@@ -60,6 +61,12 @@ namespace Example
             int materialTypeId = int.Parse(args[2]);
             using var server = StubServer.Start();
             Console.WriteLine($"Back-office stand-in at {server.BaseUrl}");
+            // What the stand-in kept on the vehicle from a send that no call reads back.
+            object KeptOnVehicle(Func<Server.Vehicle, object> read)
+            {
+                lock (server.State)
+                    return read(server.State.Vehicle(vehicle));
+            }
 
             Console.WriteLine("== GIS geometry (001)");
             Point2D a = new Point2D(18.060, 59.330), b = new Point2D(18.070, 59.332), c = new Point2D(18.060, 59.332), d = new Point2D(18.070, 59.330);
@@ -110,7 +117,6 @@ namespace Example
             pos.SetServiceUrl(server.ServiceUrl);
             Show("Login (setup)", Wait<AuthenticateVehicleResponse>(done => { pos.LoggedIn += r => done(r); pos.Login(vehicle); }).ResponseCode);
             Show("SubmitPositions", Wait<object>(done => { pos.PositionsSubmitted += (s, e) => done(e.Error?.Message ?? (object)e.Result); pos.SubmitPositions(positions); }));
-            Show("SubmitPositionsWithToken (no session token given)", Wait<object>(done => { pos.PositionsWithTokenSubmitted += (s, e) => done(e.Error?.Message ?? (object)e.Result); pos.SubmitPositionsWithToken(positions); }));
             Show("SubmitInspectionComment", Wait<bool>(done => pos.SubmitInspectionComment(DateTime.UtcNow, "Pothole at the bridge", "Rain", "Wet", done)));
             Show("SubmitDeviations", Wait<object>(done => pos.SubmitDeviations(new List<DeviationModel> { new DeviationModel { UId = Guid.NewGuid(), Time = DateTime.UtcNow, NS = 59.331, EW = 18.065, Note = "Sign down" } }, (ok, ex) => done(ok))));
             Show("GetVehicleGroupPositions 60 min", Wait<PS.VehicleModel[]>(done => { pos.VehicleGroupPositionsReceived += r => done(r); pos.GetVehicleGroupPositions(60); })?.Select(v => new { v.strVehicleNumber, v.strVehicleStatus, v.dfNS, v.dfEW }));
@@ -148,13 +154,28 @@ namespace Example
             elrapp.SetServiceUrl(server.ServiceUrl);
             Show("Elrapp.GetBasicRSchemaForms 500 m", await elrapp.GetBasicRSchemaForms(59.331, 18.065, 500));
             Show("Elrapp.GetRSchemaForm 1", await elrapp.GetRSchemaForm(1));
-            Show("Elrapp.GetElrappMetadata", await elrapp.GetElrappMetadata());
-            Show("Elrapp.GetElrappContracts", await elrapp.GetElrappContracts());
-            Show("Elrapp.SendElrapp", await elrapp.SendElrapp(new AddOrUpdateElrappRequest()));
-            Show("Elrapp.UploadElrappAttachment", await elrapp.UploadElrappAttachment(1, "note.txt", Encoding.UTF8.GetBytes("Crack in the barrier"), null, "text/plain"));
+            var metadata = await elrapp.GetElrappMetadata();
+            Show("Elrapp.GetElrappMetadata", metadata);
+            var contracts = await elrapp.GetElrappContracts();
+            Show("Elrapp.GetElrappContracts", contracts);
+            var groups = await elrapp.GetHandlingOfficerGroups();
+            Show("Elrapp.GetHandlingOfficerGroups", groups);
             Show("Elrapp.GetClosestRoadReference", await elrapp.GetClosestRoadReference(59.331, 18.065));
-            Show("Elrapp.GetClosestVSRData (callback)", Wait<VSRDataModel>(done => elrapp.GetClosestVSRData(59.3357, 18.0508, done)));
-            Show("Elrapp.GetHandlingOfficerGroups", await elrapp.GetHandlingOfficerGroups());
+            var bridge = new CoordinateModel { Lat = 59.3357, Lng = 18.0508 };
+            var roadReference = Wait<VSRDataModel>(done => elrapp.GetClosestVSRData(bridge.Lat, bridge.Lng, done));
+            Show("Elrapp.GetClosestVSRData (callback)", roadReference);
+            var sent = await elrapp.SendElrapp(new AddOrUpdateElrappRequest
+            {
+                Form = new ElrappRSchemaModel
+                {
+                    Type = RSchemaType.R5, Position = bridge, RoadReference = roadReference, ContractId = contracts?.Contracts.FirstOrDefault()?.Id ?? 0,
+                    HandlingOfficerGroupId = groups?.HandlingOfficerGroups.FirstOrDefault()?.HandlingOfficerGroupId ?? 0, Text = "Crack in the bridge barrier"
+                }
+            });
+            Show("Elrapp.SendElrapp (a new R5 form)", sent);
+            Show($"Elrapp.UploadElrappAttachment to form {sent?.Id}", await elrapp.UploadElrappAttachment(sent?.Id ?? 0, "note.txt", Encoding.UTF8.GetBytes("Crack in the barrier"), (int?)metadata?.AttachmentCategories.FirstOrDefault()?.Id, "text/plain"));
+            Show($"Elrapp.GetRSchemaForm {sent?.Id}", await elrapp.GetRSchemaForm(sent?.Id ?? 0));
+            Show("Elrapp.GetBasicRSchemaForms 100 m from the sent form", await elrapp.GetBasicRSchemaForms(bridge.Lat, bridge.Lng, 100));
 
             var roadGraph = new RoadGraphServiceClient(log) { CurrentVehicleNumber = vehicle };
             roadGraph.SetServiceUrl(server.ServiceUrl);
@@ -163,13 +184,17 @@ namespace Example
 
             var extraData = new VehicleExtraDataServiceClient(log) { CurrentVehicleNumber = vehicle };
             extraData.SetServiceUrl(server.ServiceUrlWithoutSlash);
-            Show("VehicleExtraData.AddAccelerometerData", await extraData.AddAccelerometerData(new List<AddAccelerometerDataRequest> { new AddAccelerometerDataRequest() }));
-            Show("VehicleExtraData.AddMicrophoneData", await extraData.AddMicrophoneData(new List<AddMicrophoneDataRequest> { new AddMicrophoneDataRequest() }));
+            var accelerometer = await extraData.AddAccelerometerData(new List<AddAccelerometerDataRequest> { new AddAccelerometerDataRequest { Time = DateTime.UtcNow, X = 0.31, Y = -0.12, Z = 9.79 } });
+            Show("VehicleExtraData.AddAccelerometerData", new { accelerometer?.Code, KeptOnVehicle = KeptOnVehicle(v => v.AccelerometerData.LastOrDefault()) });
+            var microphone = await extraData.AddMicrophoneData(new List<AddMicrophoneDataRequest> { new AddMicrophoneDataRequest { Time = DateTime.UtcNow, SoundLevel = 68.5 } });
+            Show("VehicleExtraData.AddMicrophoneData", new { microphone?.Code, KeptOnVehicle = KeptOnVehicle(v => v.MicrophoneData.LastOrDefault()) });
 
             var projects = new VehicleProjectServiceClient(log) { CurrentVehicleNumber = vehicle };
             projects.SetServiceUrl(server.ServiceUrlWithoutSlash);
-            Show("VehicleProject.GetVehicleProjects", await projects.GetVehicleProjects());
-            Show("VehicleProject.AddVehicleActiveProjects", await projects.AddVehicleActiveProjects(new List<AddVehicleActiveProjectsRequest> { new AddVehicleActiveProjectsRequest() }));
+            var vehicleProjects = await projects.GetVehicleProjects();
+            Show("VehicleProject.GetVehicleProjects", vehicleProjects);
+            var activated = await projects.AddVehicleActiveProjects(new List<AddVehicleActiveProjectsRequest> { new AddVehicleActiveProjectsRequest { ProjectId = vehicleProjects?.Projects.LastOrDefault()?.Id ?? 0 } });
+            Show("VehicleProject.AddVehicleActiveProjects", new { activated?.Code, KeptOnVehicle = KeptOnVehicle(v => new { v.ActiveProjectId }) });
 
             var appInfo = new VehicleAppInfoServiceClient(log) { CurrentVehicleNumber = vehicle };
             appInfo.SetServiceUrl(server.ServiceUrl);
@@ -180,10 +205,15 @@ namespace Example
 
             var session = new VehicleSessionServiceClient(log) { CurrentVehicleNumber = vehicle };
             session.SetServiceUrl(server.ServiceUrl);
-            Show("VehicleSession.GetActiveVehicleSession", await session.GetActiveVehicleSession());
+            Show("Positioning.ForceLogin from another device (setup)", Wait<AuthenticateVehicleResponse>(done => { pos.LoggedIn += r => done(r); pos.DeviceIdentifier = Guid.NewGuid(); pos.ForceLogin(vehicle); }).ResponseCode);
             Show("VehicleSession.GetPreviousAutomaticallyFinishedVehicleSession", await session.GetPreviousAutomaticallyFinishedVehicleSession());
+            var active = await session.GetActiveVehicleSession();
+            Show("VehicleSession.GetActiveVehicleSession", active);
+            pos.CurrentSessionToken = active?.SessionToken ?? Guid.Empty;
+            Show("Positioning.SubmitPositionsWithToken (the active session's token)", Wait<object>(done => { pos.PositionsWithTokenSubmitted += (s, e) => done(e.Error?.Message ?? (object)e.Result); pos.SubmitPositionsWithToken(positions); }));
             Show("VehicleSession.GetSprinklerMaterials", await session.GetSprinklerMaterials());
-            Show("VehicleSession.FinishVehicleSession", await session.FinishVehicleSession(new FinishVehicleSessionRequest()));
+            var finished = await session.FinishVehicleSession(new FinishVehicleSessionRequest { SessionToken = pos.CurrentSessionToken, Finished = DateTime.UtcNow });
+            Show("VehicleSession.FinishVehicleSession", new { finished?.Code, KeptOnVehicle = KeptOnVehicle(v => v.FinishedSession) });
             Show("VehicleSession.GetActiveVehicleSession after finishing", await session.GetActiveVehicleSession());
             return 0;
         }

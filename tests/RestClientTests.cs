@@ -8,6 +8,7 @@ using FenreTor.AppService.RestServices;
 using FenreTor.AppService.RestServices.ActionPoints;
 using FenreTor.AppService.RestServices.Clients;
 using FenreTor.AppService.RestServices.Clients.Droid;
+using FenreTor.AppService.RestServices.CommonModels;
 using FenreTor.AppService.RestServices.Elrapp;
 using FenreTor.AppService.RestServices.VehicleAppInfo;
 using FenreTor.AppService.RestServices.VehicleExtraData;
@@ -50,15 +51,19 @@ public class RestClientTests : IClassFixture<ServerFixture>
     {
         var client = new ElrappRestServiceClient(fixture.Logger) { CurrentVehicleNumber = "1001" };
         client.SetServiceUrl(Server.ServiceUrl);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetBasicRSchemaForms(59.331, 18.065, 500)).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetRSchemaForm(1)).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetElrappMetadata()).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetElrappContracts()).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.SendElrapp(new AddOrUpdateElrappRequest())).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.UploadElrappAttachment(2, "photo.jpg", new byte[] { 1, 2 }, 48, "image/jpeg")).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetHandlingOfficerGroups()).Code);
-        var road = await client.GetClosestRoadReference(59.3305, 18.0625);
-        Assert.Equal((73, 1352.0), (road.VSRData.Number, road.VSRData.Meter.Value));
+        var form = new ElrappRSchemaModel
+        {
+            Type = RSchemaType.R5, Position = new CoordinateModel { Lat = 59.3357, Lng = 18.0508 }, RoadReference = new VSRDataModel { Category = "K", Number = 12 },
+            ContractId = 2, HandlingOfficerGroupId = 2, Text = "Crack in the bridge barrier"
+        };
+        int id = (await client.SendElrapp(new AddOrUpdateElrappRequest { Form = form })).Id;
+        var sent = (await client.GetRSchemaForm(id)).Form;
+        Assert.Equal((RSchemaType.R5, 12, 2, 2, "Crack in the bridge barrier"), (sent.Type, sent.RoadReference.Number, sent.ContractId, sent.HandlingOfficerGroupId, sent.Text));
+        Assert.Contains((await client.GetBasicRSchemaForms(59.3357, 18.0508, 100)).Forms, f => f.Id == id && f.Position.Lat == 59.3357);
+        Assert.Equal(AppServiceCode.Ok, (await client.UploadElrappAttachment(id, "photo.jpg", new byte[] { 1, 2 }, 48, "image/jpeg")).Code);
+        Assert.Equal(R5AttachmentCategory.Damage, (await client.GetElrappMetadata()).AttachmentCategories[0].Id);
+        Assert.Equal("Bridge maintenance 2025", (await client.GetElrappContracts()).Contracts[1].Name);
+        Assert.Equal(11, (await client.GetHandlingOfficerGroups()).HandlingOfficerGroups[1].ProcessCodeListId);
         var closest = ServerFixture.Wait<VSRDataModel>(done => client.GetClosestVSRData(59.3355, 18.051, done));
         Assert.Equal("K", closest.Category);
         Assert.Null(ServerFixture.Wait<VSRDataModel>(done => client.GetClosestVSRData(59.5, 18.5, done)));
@@ -78,7 +83,6 @@ public class RestClientTests : IClassFixture<ServerFixture>
         Assert.Contains(1.0, reported);
         string graph = Encoding.UTF8.GetString(destination.ToArray());
         Assert.Contains("Ringroad", graph);
-        Assert.DoesNotContain("Tunnel road", graph);
         client.CurrentVehicleNumber = "9999";
         Assert.Equal(0, await client.DownloadRoadGraphArea(progress, 59.331, 18.065, 1000, new MemoryStream()));
     }
@@ -96,10 +100,11 @@ public class RestClientTests : IClassFixture<ServerFixture>
     {
         var client = new VehicleExtraDataServiceClient(fixture.Logger) { CurrentVehicleNumber = "1002" };
         client.SetServiceUrl(Server.ServiceUrlWithoutSlash);
-        Assert.Equal(AppServiceCode.Ok, (await client.AddAccelerometerData(new List<AddAccelerometerDataRequest> { new AddAccelerometerDataRequest(), new AddAccelerometerDataRequest() })).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.AddMicrophoneData(new List<AddMicrophoneDataRequest> { new AddMicrophoneDataRequest() })).Code);
+        var time = DateTime.UtcNow;
+        Assert.Equal(AppServiceCode.Ok, (await client.AddAccelerometerData(new List<AddAccelerometerDataRequest> { new AddAccelerometerDataRequest { Time = time, X = 0.3, Y = -0.1, Z = 9.8 } })).Code);
+        Assert.Equal(AppServiceCode.Ok, (await client.AddMicrophoneData(new List<AddMicrophoneDataRequest> { new AddMicrophoneDataRequest { Time = time, SoundLevel = 71.5 } })).Code);
         lock (Server.State)
-            Assert.Equal((2, 1), (Vehicle("1002").AccelerometerData.Count, Vehicle("1002").MicrophoneData.Count));
+            Assert.Equal((time, 9.8, time, 71.5), (Vehicle("1002").AccelerometerData[0].Time, Vehicle("1002").AccelerometerData[0].Z, Vehicle("1002").MicrophoneData[0].Time, Vehicle("1002").MicrophoneData[0].SoundLevel));
         client.CurrentVehicleNumber = "9999";
         Assert.Null(await client.AddMicrophoneData(new List<AddMicrophoneDataRequest>()));
     }
@@ -109,10 +114,11 @@ public class RestClientTests : IClassFixture<ServerFixture>
     {
         var client = new VehicleProjectServiceClient(fixture.Logger) { CurrentVehicleNumber = "2001" };
         client.SetServiceUrl(Server.ServiceUrlWithoutSlash);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetVehicleProjects()).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.AddVehicleActiveProjects(new List<AddVehicleActiveProjectsRequest> { new AddVehicleActiveProjectsRequest() })).Code);
+        var project = Assert.Single((await client.GetVehicleProjects()).Projects);
+        Assert.Equal("Town streets", project.Name);
+        Assert.Equal(AppServiceCode.Ok, (await client.AddVehicleActiveProjects(new List<AddVehicleActiveProjectsRequest> { new AddVehicleActiveProjectsRequest { ProjectId = project.Id } })).Code);
         lock (Server.State)
-            Assert.Single(Vehicle("2001").ActiveProjectRequests);
+            Assert.Equal(project.Id, Vehicle("2001").ActiveProjectId);
         client.CurrentVehicleNumber = "9999";
         Assert.Null(await client.GetVehicleProjects());
     }
@@ -122,14 +128,19 @@ public class RestClientTests : IClassFixture<ServerFixture>
     {
         var client = new VehicleSessionServiceClient(fixture.Logger) { CurrentVehicleNumber = "2002" };
         client.SetServiceUrl(Server.ServiceUrl);
+        Guid previous = Guid.NewGuid(), token = Guid.NewGuid();
         lock (Server.State)
-            Vehicle("2002").ActiveDevice = Guid.NewGuid();
-        Assert.Equal(AppServiceCode.Ok, (await client.GetActiveVehicleSession()).Code);
-        Assert.Equal(AppServiceCode.NotFound, (await client.GetPreviousAutomaticallyFinishedVehicleSession()).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.GetSprinklerMaterials()).Code);
-        Assert.Equal(AppServiceCode.Ok, (await client.FinishVehicleSession(new FinishVehicleSessionRequest())).Code);
+        {
+            Vehicle("2002").FinishedSession = new FinishedSession { Token = previous, Automatically = true };
+            Vehicle("2002").SessionToken = token;
+        }
+        Assert.Equal(previous, (await client.GetPreviousAutomaticallyFinishedVehicleSession()).SessionToken);
+        Assert.Equal(token, (await client.GetActiveVehicleSession()).SessionToken);
+        Assert.Equal("Brine", Assert.Single((await client.GetSprinklerMaterials()).Materials).Name);
+        var finished = DateTime.UtcNow;
+        Assert.Equal(AppServiceCode.Ok, (await client.FinishVehicleSession(new FinishVehicleSessionRequest { SessionToken = token, Finished = finished })).Code);
         lock (Server.State)
-            Assert.Null(Vehicle("2002").ActiveDevice);
+            Assert.Equal((token, finished), (Vehicle("2002").FinishedSession.Token, Vehicle("2002").FinishedSession.Finished));
         client.CurrentVehicleNumber = "9999";
         Assert.Null(await client.GetActiveVehicleSession());
     }

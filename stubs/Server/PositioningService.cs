@@ -61,11 +61,14 @@ namespace Server
                         AlreadyActiveCurrentDriverName = "Device " + active, Vehicle = v.ToPositionModel(state)
                     };
                 v.DisplacedDevices.Add(active.Value);
-                v.PreviousSessionFinishedAutomatically = true;
+                v.FinishedSession = new FinishedSession { Token = v.SessionToken.GetValueOrDefault(), Started = v.SessionStarted, Finished = DateTime.UtcNow, Automatically = true };
             }
             v.DisplacedDevices.Remove(deviceIdentifier);
             if (active != deviceIdentifier)
+            {
                 v.SessionToken = Guid.NewGuid();
+                v.SessionStarted = DateTime.UtcNow;
+            }
             v.ActiveDevice = deviceIdentifier;
             return new AuthenticateVehicleResponse { ResponseCode = LoginCode.Successful, Message = "Logged in", Vehicle = v.ToPositionModel(state) };
         });

@@ -1,5 +1,6 @@
 // The back-office stand-in: the REST services under {ServiceUrl}api/{Controller}/{Action} that the 006 clients call.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -14,7 +15,6 @@ using FenreTor.AppService.RestServices.VehicleSessions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace Server
 {
@@ -43,10 +43,13 @@ namespace Server
                 file.CopyTo(stream);
                 return stream.Length > 0 ? stream.ToArray() : throw new FormatException("Empty file " + name);
             }
-            public JArray Array() => JArray.Parse(Body);
+            public T Json<T>() => JsonConvert.DeserializeObject<T>(Body) ?? throw new FormatException("Missing body");
         }
 
         static T Response<T>(AppServiceCode code = AppServiceCode.Ok) where T : AppServiceResponse, new() => new T { Code = code };
+
+        /// <summary>A list's code: Ok with items, NotFound without.</summary>
+        static AppServiceCode Found<TItem>(List<TItem> items) => items.Count > 0 ? AppServiceCode.Ok : AppServiceCode.NotFound;
 
         public static void Map(WebApplication app, string servicePath, ServerState state)
         {
@@ -68,22 +71,33 @@ namespace Server
             {
                 double ns = c.Double("ns"), ew = c.Double("ew");
                 int distance = c.Int("distance");
-                return Response<BasicRSchemaFormsResponse>(state.ElrappSchemas.Any(s => s.Customer == v.Customer && ServerState.Distance(ns, ew, s.NS, s.EW) <= distance)
-                    ? AppServiceCode.Ok : AppServiceCode.NotFound);
+                var forms = state.ElrappSchemas.Where(s => s.Customer == v.Customer && ServerState.Distance(ns, ew, s.Form.Position.Lat, s.Form.Position.Lng) <= distance)
+                    .Select(s => new BasicRSchemaFormModel { Id = s.Form.Id, Type = s.Form.Type, Position = s.Form.Position }).ToList();
+                return new BasicRSchemaFormsResponse { Code = Found(forms), Forms = forms };
             });
-            Get("ElrappService/GetRSchemaForm", (c, v) => Schema(state, v, c.Int("elrappRSchemaId")) != null
-                ? Response<ElrappRSchemaResponse>() : Results.NotFound("No such schema"));
-            Get("ElrappService/GetElrappMetadata", (c, v) => Response<ElrappMetadataResponse>());
-            Get("ElrappService/GetContracts", (c, v) => Response<ElrappContractsResponse>(
-                state.Projects.Any(p => p.Customer == v.Customer) ? AppServiceCode.Ok : AppServiceCode.NotFound));
+            Get("ElrappService/GetRSchemaForm", (c, v) => Schema(state, v, c.Int("elrappRSchemaId")) is ElrappSchema schema
+                ? new ElrappRSchemaResponse { Form = schema.Form } : Results.NotFound("No such schema"));
+            Get("ElrappService/GetElrappMetadata", (c, v) => new ElrappMetadataResponse { AttachmentCategories = state.AttachmentCategories });
+            Get("ElrappService/GetContracts", (c, v) =>
+            {
+                var contracts = state.Contracts.Where(k => k.Customer == v.Customer).Select(k => new ElrappContractModel { Id = k.Id, Name = k.Name }).ToList();
+                return new ElrappContractsResponse { Code = Found(contracts), Contracts = contracts };
+            });
             Post("ElrappService/AddOrUpdateElrappSchema", (c, v) =>
             {
-                state.ElrappSchemas.Add(new ElrappSchema
+                var form = c.Json<AddOrUpdateElrappRequest>().Form;
+                if (form?.Position == null)
+                    return Results.BadRequest("A form with a position is needed");
+                var schema = form.Id == 0 ? new ElrappSchema { Customer = v.Customer } : Schema(state, v, form.Id);
+                if (schema == null)
+                    return Results.NotFound("No such schema");
+                if (form.Id == 0)
                 {
-                    Id = state.ElrappSchemas.Select(s => s.Id).DefaultIfEmpty().Max() + 1, Customer = v.Customer, Json = JObject.Parse(c.Body).ToString(),
-                    NS = v.NS, EW = v.EW
-                });
-                return Response<AddOrUpdateElrappResponse>();
+                    form.Id = state.ElrappSchemas.Select(s => s.Form.Id).DefaultIfEmpty().Max() + 1;
+                    state.ElrappSchemas.Add(schema);
+                }
+                schema.Form = form;
+                return new AddOrUpdateElrappResponse { Id = form.Id };
             });
             Post("ElrappService/UploadElrappAttachment", (c, v) =>
             {
@@ -113,8 +127,14 @@ namespace Server
                 };
                 return response;
             });
-            Get("ElrappService/GetHandlingOfficerGroups", (c, v) => Response<HandlingOfficerGroupsResponse>(
-                state.CustomerOf(v).HandlingOfficerGroups.Count > 0 ? AppServiceCode.Ok : AppServiceCode.NotFound));
+            Get("ElrappService/GetHandlingOfficerGroups", (c, v) =>
+            {
+                var groups = state.CustomerOf(v).HandlingOfficerGroups.Select(g => new HandlingOfficerGroupModel
+                {
+                    HandlingOfficerGroupId = g.HandlingOfficerGroupId, HandlingOfficerGroupName = g.HandlingOfficerGroupName, ProcessCodeListId = g.ProcessCodeListId
+                }).ToList();
+                return new HandlingOfficerGroupsResponse { Code = Found(groups), HandlingOfficerGroups = groups };
+            });
 
             Get("RoadGraphService/DownloadRoadGraphArea", (c, v) =>
             {
@@ -125,37 +145,49 @@ namespace Server
 
             Post("VehicleExtraDataService/AddAccelerometerData", (c, v) =>
             {
-                v.AccelerometerData.AddRange(c.Array().Select(item => item.ToString(Formatting.None)));
+                v.AccelerometerData.AddRange(c.Json<List<AddAccelerometerDataRequest>>());
                 return Response<AddAccelerometerDataResponse>();
             });
             Post("VehicleExtraDataService/AddMicrophoneData", (c, v) =>
             {
-                v.MicrophoneData.AddRange(c.Array().Select(item => item.ToString(Formatting.None)));
+                v.MicrophoneData.AddRange(c.Json<List<AddMicrophoneDataRequest>>());
                 return Response<AddMicrophoneDataResponse>();
             });
 
-            Get("VehicleProjectService/VehicleProjects", (c, v) => Response<VehicleProjectsResponse>(
-                state.Projects.Any(p => p.Customer == v.Customer) ? AppServiceCode.Ok : AppServiceCode.NotFound));
+            Get("VehicleProjectService/VehicleProjects", (c, v) =>
+            {
+                var projects = state.Projects.Where(p => p.Customer == v.Customer).Select(p => new VehicleProjectModel { Id = p.Id, Name = p.Name }).ToList();
+                return new VehicleProjectsResponse { Code = Found(projects), Projects = projects };
+            });
             Post("VehicleProjectService/AddVehicleActiveProjects", (c, v) =>
             {
-                v.ActiveProjectRequests.AddRange(c.Array().Select(item => item.ToString(Formatting.None)));
+                var requests = c.Json<List<AddVehicleActiveProjectsRequest>>();
+                if (requests.Any(r => !state.Projects.Any(p => p.Id == r.ProjectId && p.Customer == v.Customer)))
+                    return Response<AddVehicleActiveProjectsResponse>(AppServiceCode.NotFound);
+                if (requests.Count > 0)
+                    v.ActiveProjectId = requests[^1].ProjectId;
                 return Response<AddVehicleActiveProjectsResponse>();
             });
 
-            Get("VehicleSessionService/ActiveVehicleSession", (c, v) => Response<ActiveVehicleSessionResponse>(
-                v.ActiveDevice.HasValue ? AppServiceCode.Ok : AppServiceCode.NotFound));
-            Get("VehicleSessionService/PreviousAutomaticallyFinishedVehicleSession", (c, v) => Response<PreviousAutomaticallyFinishedVehicleSessionResponse>(
-                v.PreviousSessionFinishedAutomatically ? AppServiceCode.Ok : AppServiceCode.NotFound));
-            Get("VehicleSessionService/SprinklerMaterials", (c, v) => Response<SprinklerMaterialsReponse>(
-                state.Materials.Any(m => m.Customer == v.Customer) ? AppServiceCode.Ok : AppServiceCode.NotFound));
+            Get("VehicleSessionService/ActiveVehicleSession", (c, v) => v.SessionToken is Guid token
+                ? new ActiveVehicleSessionResponse { SessionToken = token, Started = v.SessionStarted }
+                : Response<ActiveVehicleSessionResponse>(AppServiceCode.NotFound));
+            Get("VehicleSessionService/PreviousAutomaticallyFinishedVehicleSession", (c, v) => v.FinishedSession is FinishedSession { Automatically: true } finished
+                ? new PreviousAutomaticallyFinishedVehicleSessionResponse { SessionToken = finished.Token, Started = finished.Started, Finished = finished.Finished }
+                : Response<PreviousAutomaticallyFinishedVehicleSessionResponse>(AppServiceCode.NotFound));
+            Get("VehicleSessionService/SprinklerMaterials", (c, v) =>
+            {
+                var materials = state.Materials.Where(m => m.Customer == v.Customer).Select(m => new SprinklerMaterialModel { Id = m.Id, Name = m.Name, Unit = m.Unit }).ToList();
+                return new SprinklerMaterialsReponse { Code = Found(materials), Materials = materials };
+            });
             Post("VehicleSessionService/FinishVehicleSession", (c, v) =>
             {
-                JObject.Parse(c.Body);
-                if (!v.ActiveDevice.HasValue)
+                var request = c.Json<FinishVehicleSessionRequest>();
+                if (request.SessionToken != v.SessionToken)
                     return Response<FinishVehicleSessionResponse>(AppServiceCode.NotFound);
+                v.FinishedSession = new FinishedSession { Token = request.SessionToken, Started = v.SessionStarted, Finished = request.Finished };
                 v.ActiveDevice = null;
                 v.SessionToken = null;
-                v.PreviousSessionFinishedAutomatically = false;
                 return Response<FinishVehicleSessionResponse>();
             });
 
@@ -169,7 +201,7 @@ namespace Server
             });
         }
 
-        static ElrappSchema Schema(ServerState state, Vehicle vehicle, int id) => state.ElrappSchemas.FirstOrDefault(s => s.Id == id && s.Customer == vehicle.Customer);
+        static ElrappSchema Schema(ServerState state, Vehicle vehicle, int id) => state.ElrappSchemas.FirstOrDefault(s => s.Form.Id == id && s.Customer == vehicle.Customer);
 
         static async Task Handle(HttpContext context, ServerState state, Func<Call, Vehicle, object> handler)
         {

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CytaRix.GIS;
+using FenreTor.AppService.RestServices.Elrapp;
+using FenreTor.AppService.RestServices.VehicleExtraData;
 using Newtonsoft.Json;
 using ML = FenreTor.AppService.MaterialLoadServiceConsumer;
 using PS = FenreTor.AppService.PositionServiceConsumer;
@@ -25,6 +27,8 @@ namespace Server
         public List<Material> Materials { get; set; } = new List<Material>();
         public List<Road> Roads { get; set; } = new List<Road>();
         public List<ElrappSchema> ElrappSchemas { get; set; } = new List<ElrappSchema>();
+        public List<Contract> Contracts { get; set; } = new List<Contract>();
+        public List<AttachmentCategoryModel> AttachmentCategories { get; set; } = new List<AttachmentCategoryModel>();
 
         public static ServerState Load(string path)
         {
@@ -96,6 +100,13 @@ namespace Server
         public double EW { get; set; }
     }
 
+    public class Contract
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Customer { get; set; }
+    }
+
     public class Material
     {
         public int Id { get; set; }
@@ -139,15 +150,11 @@ namespace Server
         }
     }
 
+    /// <summary>An Elrapp form of a customer: seeded, or as a client last sent it (AddOrUpdateElrappSchema).</summary>
     public class ElrappSchema
     {
-        public int Id { get; set; }
-        public string Type { get; set; }
         public string Customer { get; set; }
-        public double NS { get; set; }
-        public double EW { get; set; }
-        /// <summary>The JSON a client sent for it (AddOrUpdateElrappSchema); empty for seeded forms.</summary>
-        public string Json { get; set; }
+        public ElrappRSchemaModel Form { get; set; }
         [JsonIgnore] public List<ElrappAttachment> Attachments { get; } = new List<ElrappAttachment>();
     }
 
@@ -173,6 +180,15 @@ namespace Server
         public string Comment { get; set; }
         public string Weather { get; set; }
         public string RoadSurfaceCondition { get; set; }
+    }
+
+    /// <summary>A finished session of a vehicle; Automatically when the server finished it (another device took the vehicle).</summary>
+    public class FinishedSession
+    {
+        public Guid Token { get; set; }
+        public DateTime Started { get; set; }
+        public DateTime Finished { get; set; }
+        public bool Automatically { get; set; }
     }
 
     /// <summary>A load started through StartMaterialLoad, finished by the next FinishMaterialLoad of the vehicle.</summary>
@@ -201,11 +217,12 @@ namespace Server
         public DateTime? LastPositionTime { get; set; }
         public int? ActiveProjectId { get; set; }
 
-        // Sessions: the device logged in on the vehicle, the devices a forced login displaced, and the session token.
+        // Sessions: the device logged in on the vehicle, the devices a forced login displaced, the session token and start, the last finished session.
         [JsonIgnore] public Guid? ActiveDevice { get; set; }
         [JsonIgnore] public HashSet<Guid> DisplacedDevices { get; } = new HashSet<Guid>();
         [JsonIgnore] public Guid? SessionToken { get; set; }
-        [JsonIgnore] public bool PreviousSessionFinishedAutomatically { get; set; }
+        [JsonIgnore] public DateTime SessionStarted { get; set; }
+        [JsonIgnore] public FinishedSession FinishedSession { get; set; }
 
         // What the clients sent for the vehicle.
         [JsonIgnore] public List<PS.PositionModel> Positions { get; } = new List<PS.PositionModel>();
@@ -216,9 +233,8 @@ namespace Server
         [JsonIgnore] public List<PS.DeviationModel> Deviations { get; } = new List<PS.DeviationModel>();
         [JsonIgnore] public List<InspectionComment> InspectionComments { get; } = new List<InspectionComment>();
         [JsonIgnore] public List<FenreTor.AppService.RestServices.VehicleAppInfo.AddAppVersionRequest> AppVersions { get; } = new List<FenreTor.AppService.RestServices.VehicleAppInfo.AddAppVersionRequest>();
-        [JsonIgnore] public List<string> AccelerometerData { get; } = new List<string>();
-        [JsonIgnore] public List<string> MicrophoneData { get; } = new List<string>();
-        [JsonIgnore] public List<string> ActiveProjectRequests { get; } = new List<string>();
+        [JsonIgnore] public List<AddAccelerometerDataRequest> AccelerometerData { get; } = new List<AddAccelerometerDataRequest>();
+        [JsonIgnore] public List<AddMicrophoneDataRequest> MicrophoneData { get; } = new List<AddMicrophoneDataRequest>();
         [JsonIgnore] public List<ActionPointImage> ActionPointImages { get; } = new List<ActionPointImage>();
 
         public PS.VehicleModel ToPositionModel(ServerState state)
