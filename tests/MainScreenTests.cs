@@ -6,6 +6,7 @@ using Android.Widget;
 using CytaRix.Logging;
 using FenreTor.AppService.PositionServiceConsumer;
 using MobiWinLoco;
+using MobiWinLoco.Data;
 using MobiWinLoco.General;
 using Server;
 using Xunit;
@@ -134,7 +135,7 @@ public class MainScreenTests
             && !app.Device.WakeLockHeld);
         app.Device.DialogButton("neutral");
         app.Until(() => !AppSession.ForceLoggedOut);
-        AppSession.Repositories.Positions.DeleteAll(); // the stopped service's last position stays unsent: none in flight at the close
+        ((PositionsRepository)AppSession.Repositories.Positions).DeleteAll(); // the stopped service's last position stays unsent: none in flight at the close
     }
 
     [Fact]

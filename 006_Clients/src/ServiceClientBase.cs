@@ -14,19 +14,17 @@ using System.Threading.Tasks;
 /// </summary>
 public abstract class ServiceClientBase
 {
-    private readonly bool throwOnError;
     private string apiUrl;
 
     protected abstract string ControllerName { get; }
 
     protected HttpClient Client { get; }
 
-    /// <param name="throwOnError">When true, HandleResponse throws on a non-success status instead
-    /// of returning a response with the matching Code.</param>
+    /// <param name="throwOnError">Unused: the one caller passes false, and a non-success status comes back
+    /// as a response with the matching Code.</param>
     protected ServiceClientBase(int timeOutSeconds, bool throwOnError)
     {
         Client = new HttpClient { Timeout = TimeSpan.FromSeconds(timeOutSeconds) };
-        this.throwOnError = throwOnError;
     }
 
     public void SetServiceUrl(string serviceBaseUrl)
@@ -52,10 +50,6 @@ public abstract class ServiceClientBase
         if (response.IsSuccessStatusCode)
         {
             return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
-        }
-        if (throwOnError)
-        {
-            response.EnsureSuccessStatusCode();
         }
         return new T
         {

@@ -72,7 +72,7 @@ namespace AndroidX.Core.App
             public Builder SetContentText(string text) => Set(n => n.Text = text);
             public Builder SetChannelId(string channelId) => Set(n => n.ChannelId = channelId);
             public Builder SetOngoing(bool ongoing) => Set(n => n.Ongoing = ongoing);
-            public Builder SetContentIntent(PendingIntent intent) => Set(n => n.ContentIntent = intent);
+            public Builder SetContentIntent(PendingIntent intent) => this;
             public Builder SetSmallIcon(int icon) => this;
             public Builder SetColor(int argb) => this;
             public Builder SetSound(Android.Net.Uri sound) => this;
@@ -107,10 +107,10 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
-        internal void Add(Fragment fragment, string tag)
+        internal void Add(Fragment fragment)
         {
             fragments.Add(fragment);
-            fragment.Attach(this, tag);
+            fragment.Attach(this);
         }
 
         internal void Remove(Fragment fragment)
@@ -127,7 +127,7 @@ namespace AndroidX.Fragment.App
 
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
-        public FragmentTransaction Add(Fragment fragment, string tag) { operations.Add(() => manager.Add(fragment, tag)); return this; }
+        public FragmentTransaction Add(Fragment fragment, string tag) { operations.Add(() => manager.Add(fragment)); return this; }
         public int Commit() { manager.Host.D.Looper.Post(() => { if (!manager.Host.IsDestroyed) operations.ForEach(o => o()); }); return 0; }
         public int CommitAllowingStateLoss() => Commit();
     }
@@ -136,17 +136,12 @@ namespace AndroidX.Fragment.App
     {
         public FragmentActivity Activity { get; private set; }
         public FragmentManager FragmentManager { get; private set; }
-        public string Tag { get; private set; }
         public bool RetainInstance { get; set; }
 
-        public virtual void OnCreate(Bundle savedInstanceState) { }
-
-        internal void Attach(FragmentManager manager, string tag)
+        internal void Attach(FragmentManager manager)
         {
             FragmentManager = manager;
-            Tag = tag;
             Activity = manager.Host;
-            OnCreate(null);
             Created();
         }
 
@@ -157,16 +152,14 @@ namespace AndroidX.Fragment.App
     public class DialogFragment : Fragment
     {
         public bool Cancelable { get; set; } = true;
-        public Dialog Dialog { get; private set; }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
-        public virtual void Dismiss() => Dialog?.Dismiss();
 
         internal override void Created()
         {
-            var dialog = Dialog = OnCreateDialog(null);
+            var dialog = OnCreateDialog(null);
             dialog.SetCancelable(Cancelable);
             dialog.Cancelled = () => OnCancel(dialog);
             dialog.Dismissed = () => FragmentManager.Remove(this);

@@ -13,7 +13,7 @@ namespace Android.App
 {
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
-    public enum StartCommandResult { StickyCompatibility, Sticky, NotSticky, RedeliverIntent }
+    public enum StartCommandResult { Sticky = 1, NotSticky = 2 }
 
     [Flags]
     public enum StartCommandFlags { }
@@ -41,14 +41,12 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
     {
-        public IntentFilterAttribute(string[] actions) { Actions = actions; }
-        public string[] Actions { get; }
+        public IntentFilterAttribute(string[] actions) { }
     }
 
     public class Application : ContextWrapper
     {
         public static Context Context => Device.Current?.Application;
-        public virtual void OnCreate() { }
     }
 
     public class Activity : ContextWrapper
@@ -58,15 +56,12 @@ namespace Android.App
         internal State Lifecycle;
         internal Activity Caller;
         internal int? RequestCode;
-        internal Result ResultCode = Result.Canceled;
-        internal Intent ResultData;
         internal View ContentView;
         internal Menu OptionsMenu;
         private LayoutInflater inflater;
 
         public Intent Intent { get; set; }
         public string Title { get; set; }
-        public Application Application => D.Application;
         public bool IsFinishing { get; private set; }
         public bool IsDestroyed => Lifecycle == State.Destroyed;
         public LayoutInflater LayoutInflater => inflater ??= LayoutInflater.From(this);
@@ -83,7 +78,6 @@ namespace Android.App
         public virtual void OnBackPressed() => Finish();
 
         public void SetContentView(int layoutResID) => ContentView = LayoutInflater.Inflate(layoutResID, null);
-        public void SetContentView(View view) => ContentView = view;
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
         public void RunOnUiThread(Action action)
@@ -92,7 +86,6 @@ namespace Android.App
         }
 
         public void StartActivityForResult(Intent intent, int requestCode) => D.StartActivity(this, intent, requestCode);
-        public void SetResult(Result resultCode, Intent data = null) { ResultCode = resultCode; ResultData = data; }
         public void RequestPermissions(string[] permissions, int requestCode) => D.Permissions.Request(this, permissions, requestCode);
 
         public void Finish()
@@ -132,7 +125,6 @@ namespace Android.App
     {
         private int foregroundId;
 
-        public Application Application => D.Application;
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnCreate() { }
         [return: GeneratedEnum]
@@ -152,8 +144,6 @@ namespace Android.App
             if (removeNotification && foregroundId != 0) D.Notifier.Cancel(foregroundId);
             foregroundId = 0;
         }
-
-        public void StopSelf() => D.StopService(GetType());
     }
 
     public class Dialog : Java.Lang.Object, IDialogInterface
@@ -270,7 +260,6 @@ namespace Android.App
     {
         internal string Title, Text, ChannelId;
         internal bool Ongoing;
-        internal PendingIntent ContentIntent;
 
         internal Notification Copy() => (Notification)MemberwiseClone();
         public override string ToString() => $"[{ChannelId}] {Title}" + (string.IsNullOrEmpty(Text) ? "" : ": " + Text) + (Ongoing ? " (ongoing)" : "");
@@ -318,14 +307,13 @@ namespace Android.App
 
     public class PendingIntent : Java.Lang.Object
     {
-        private PendingIntent(Intent intent) { Intent = intent; }
-        internal Intent Intent { get; }
+        private PendingIntent() { }
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
             if (Build.VERSION.SdkInt >= BuildVersionCodes.S && (flags & (PendingIntentFlags.Mutable | PendingIntentFlags.Immutable)) == 0)
                 throw new ArgumentException("Targeting S+ requires FLAG_IMMUTABLE or FLAG_MUTABLE when creating a PendingIntent.");
-            return new PendingIntent(intent);
+            return new PendingIntent();
         }
     }
 }

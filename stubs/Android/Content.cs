@@ -53,7 +53,7 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        ClearTask = 0x8000, ResetTaskIfNeeded = 0x200000, ClearTop = 0x4000000, NewTask = 0x10000000, NoHistory = 0x40000000
+        ClearTask = 0x8000, NewTask = 0x10000000
     }
 
     public enum FileCreationMode { Private = 0 }
@@ -62,11 +62,9 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionChooser = "android.intent.action.CHOOSER";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
@@ -74,7 +72,6 @@ namespace Android.Content
         public const string ExtraTitle = "android.intent.extra.TITLE";
 
         internal System.Type Component;
-        internal readonly List<string> Categories = new List<string>();
 
         public Intent() { }
         public Intent(string action, Android.Net.Uri uri = null) { Action = action; Data = uri; }
@@ -90,11 +87,9 @@ namespace Android.Content
         public Intent SetClass(Context packageContext, System.Type type) { Component = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent PutExtra(string name, object value) { Extras.Map[name] = value; return this; }
-        public string GetStringExtra(string name) => Extras.GetString(name);
         public bool GetBooleanExtra(string name, bool defaultValue) => Extras.GetBoolean(name, defaultValue);
 
         public static Intent CreateChooser(Intent target, string title) =>
@@ -130,11 +125,7 @@ namespace Android.Content
     {
     }
 
-    public interface IDialogInterface
-    {
-        void Cancel();
-        void Dismiss();
-    }
+    public interface IDialogInterface { }
 
     public class DialogClickEventArgs : EventArgs
     {
@@ -237,7 +228,6 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName { get; set; }
         public int VersionCode { get; set; }
     }
 
@@ -249,7 +239,7 @@ namespace Android.Content.PM
         {
             var m = Dev.Manifest;
             if (packageName != m.Package) throw new NameNotFoundException(packageName);
-            return new PackageInfo { PackageName = m.Package, VersionCode = Dev.InstalledVersionCode ?? m.VersionCode };
+            return new PackageInfo { VersionCode = Dev.InstalledVersionCode ?? m.VersionCode };
         }
 
         public class NameNotFoundException : Java.Lang.Throwable

@@ -64,9 +64,7 @@ namespace Android
             Resolver = new ContentResolver { Dev = this };
             Notifier = new NotificationManager { Dev = this };
             Locations = new LocationManager { Dev = this };
-            var appType = app?.GetTypes().FirstOrDefault(t => t.IsSubclassOf(typeof(Application)) && !t.IsAbstract) ?? typeof(Application);
-            Application = Attach((Application)Activator.CreateInstance(appType));
-            Run(Application.OnCreate);
+            Application = Attach(new Application());
         }
 
         public static Device Current { get; private set; }
@@ -76,9 +74,7 @@ namespace Android
         public List<Intent> RecordedIntents { get; } = new List<Intent>();
         public List<string> Toasts { get; } = new List<string>();
         public List<Exception> Errors { get; } = new List<Exception>();
-        public List<string> Logcat { get; } = new List<string>();
         public int SdkInt { get => (int)Build.VERSION.SdkInt; set => Build.VERSION.SdkInt = (BuildVersionCodes)value; }
-        public bool IgnoringBatteryOptimizations { get => Power.IgnoringBatteryOptimizations; set => Power.IgnoringBatteryOptimizations = value; }
         public bool WakeLockHeld { get { lock (Power.Locks) return Power.Locks.Any(l => l.IsHeld); } }
         public Activity CurrentActivity => Run(() => Top);
         public Dialog CurrentDialog => Run(() => TopDialog);
@@ -116,8 +112,7 @@ namespace Android
         {
             var main = App?.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                 ?? throw new InvalidOperationException("no [Activity(MainLauncher = true)] class in " + App);
-            Run(() => Application.StartActivity(new Intent(Application, main) { Action = Intent.ActionMain, Flags = ActivityFlags.NewTask | ActivityFlags.ResetTaskIfNeeded }
-                .AddCategory(Intent.CategoryLauncher)));
+            Run(() => Application.StartActivity(new Intent(Application, main) { Flags = ActivityFlags.NewTask }));
         }
 
         public void Run(Action action)
@@ -162,7 +157,7 @@ namespace Android
         {
             if (id == "dialog" && TopDialog is AlertDialog d && d.Items != null) { d.PickItem(position); return; }
             var list = Usable<AdapterView>(id);
-            list.PerformItemClick(list.Adapter.GetView(Check(list, position), null, list), position, list.Adapter.GetItemId(position));
+            list.PerformItemClick(Check(list, position));
         });
 
         public void DialogButton(string which) => Run(() =>
@@ -211,17 +206,9 @@ namespace Android
             fix.Extras.PutInt("satellites", 8);
             Run(() =>
             {
-                if (!Locations.IsProviderEnabled(provider)) return;
                 foreach (var listener in Locations.Of(provider)) listener.OnLocationChanged(fix);
             });
         }
-
-        public void SetProviderEnabled(string provider, bool enabled) => Run(() =>
-        {
-            lock (Locations.Listeners) if (!(enabled ? Locations.Disabled.Remove(provider) : Locations.Disabled.Add(provider))) return;
-            foreach (var listener in Locations.Of(provider))
-                if (enabled) listener.OnProviderEnabled(provider); else listener.OnProviderDisabled(provider);
-        });
 
         public void Accel(float x, float y, float z) => Run(() =>
         {
@@ -325,7 +312,7 @@ namespace Android
         // ---- the framework side ----
 
         internal T Attach<T>(T context) where T : Context { context.Dev = this; return context; }
-        internal void Log(string message) { lock (Logcat) Logcat.Add(message); }
+        internal void Log(string message) => Console.Error.WriteLine(message);
         internal void Toast(string text)
         {
             lock (Toasts) { Toasts.Add(text); toastsOnScreen.Add((text, Environment.TickCount64 + 3500)); }
@@ -378,8 +365,6 @@ namespace Android
                 bool clearTask = (intent.Flags & ActivityFlags.ClearTask) != 0;
                 if ((intent.Flags & ActivityFlags.NewTask) != 0 && !clearTask && stack.Count > 0 && stack[0].GetType() == type) return;
                 if (clearTask) stack.AsEnumerable().Reverse().ToList().ForEach(Destroy);
-                else if ((intent.Flags & ActivityFlags.ClearTop) != 0 && stack.FindLastIndex(a => a.GetType() == type) is int i && i >= 0)
-                    stack.Skip(i).Reverse().ToList().ForEach(Destroy);
                 var previous = Top;
                 previous?.Pause();
                 var activity = Attach((Activity)Activator.CreateInstance(type));
@@ -393,7 +378,7 @@ namespace Android
                 activity.Resume();
                 Looper.Post(() => { if (!activity.IsDestroyed) EnsureMenu(activity); });
                 if (previous == null || previous.IsDestroyed) return;
-                if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true || (previous.Intent.Flags & ActivityFlags.NoHistory) != 0)
+                if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
                     Destroy(previous);
             });
         }
@@ -415,7 +400,7 @@ namespace Android
             bool top = activity == Top;
             activity.Pause();
             stack.Remove(activity);
-            if (activity.Caller != null && !activity.Caller.IsDestroyed) activity.Caller.DeliverResult(activity.RequestCode.Value, activity.ResultCode, activity.ResultData);
+            if (activity.Caller != null && !activity.Caller.IsDestroyed) activity.Caller.DeliverResult(activity.RequestCode.Value, Result.Canceled, null);
             if (top) Top?.Resume();
             Destroy(activity);
         }

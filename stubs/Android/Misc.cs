@@ -35,8 +35,7 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        private readonly int argb;
-        public Color(int argb) { this.argb = argb; }
+        public Color(int argb) { }
     }
 }
 

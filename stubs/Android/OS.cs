@@ -7,7 +7,7 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
-        Lollipop = 21, LollipopMr1, M, N, NMr1, O, OMr1, P, Q, R, S, Sv2, Tiramisu, UpsideDownCake, VanillaIceCream
+        M = 23, O = 26, P = 28, Q = 29, S = 31, Tiramisu = 33, UpsideDownCake = 34
     }
 
     public static class Build
@@ -38,7 +38,6 @@ namespace Android.OS
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
         public void PutString(string key, string value) => Map[key] = value;
         public void PutInt(string key, int value) => Map[key] = value;
-        public void PutBoolean(string key, bool value) => Map[key] = value;
     }
 
     // The UI thread: one thread working through a queue of messages in order.
@@ -108,11 +107,10 @@ namespace Android.OS
         public const string ActionPowerSaveModeChanged = "android.os.action.POWER_SAVE_MODE_CHANGED";
 
         internal readonly List<WakeLock> Locks = new List<WakeLock>();
-        internal bool IgnoringBatteryOptimizations;
 
         public bool IsDeviceIdleMode { get; internal set; }
         public bool IsPowerSaveMode { get; internal set; }
-        public bool IsIgnoringBatteryOptimizations(string packageName) => IgnoringBatteryOptimizations;
+        public bool IsIgnoringBatteryOptimizations(string packageName) => false;
 
         public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag)
         {

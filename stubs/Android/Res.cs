@@ -95,7 +95,6 @@ namespace Android
                     case "id": view.Id = IdFor(a.Value.Split('/').Last()); break;
                     case "visibility": view.Visibility = Enum.Parse<ViewStates>(a.Value, true); break;
                     case "text" when view is TextView t: t.Text = Text(a.Value); break;
-                    case "hint" when view is TextView t: t.Hint = Text(a.Value); break;
                 }
             }
             if (view is ViewGroup group)

@@ -5,7 +5,7 @@ using Android.OS;
 
 namespace Android.Locations
 {
-    public enum Availability { OutOfService, TemporarilyUnavailable, Available }
+    public enum Availability { }
 
     public interface ILocationListener
     {
@@ -40,9 +40,8 @@ namespace Android.Locations
 
         internal Device Dev;
         internal readonly List<(string Provider, ILocationListener Listener)> Listeners = new List<(string, ILocationListener)>();
-        internal readonly HashSet<string> Disabled = new HashSet<string>();
 
-        public bool IsProviderEnabled(string provider) { lock (Listeners) return !Disabled.Contains(provider); }
+        public bool IsProviderEnabled(string provider) => true;
 
         public void RequestLocationUpdates(string provider, long minTimeMs, float minDistanceM, ILocationListener listener)
         {

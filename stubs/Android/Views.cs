@@ -8,7 +8,7 @@ using Android.Views;
 
 namespace Android.Views
 {
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
     public class View : Java.Lang.Object
     {
@@ -105,7 +105,6 @@ namespace Android.Widget
         public TextView(Context context) : base(context) { }
 
         public string Text { get => text; set { text = value ?? ""; Error = null; } }
-        public string Hint { get; set; }
         public string Error { get; set; }
         public void SetError(string error, Drawable icon) => Error = error;
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
@@ -148,14 +147,14 @@ namespace Android.Widget
         public virtual void SetSelection(int position) => SelectedItemPosition = position;
         protected virtual void DataSetChanged() { }
 
-        public bool PerformItemClick(View view, int position, long id)
+        public bool PerformItemClick(int position)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
             return ItemClick != null;
         }
 
         protected void OnItemSelected(int position) =>
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, adapter.GetView(position, null, this), position, adapter.GetItemId(position)));
+            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(position));
 
         internal string Row(int position, bool dropDown = false)
         {
@@ -167,16 +166,13 @@ namespace Android.Widget
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
+            public ItemClickEventArgs(int position) { Position = position; }
             public int Position { get; }
-            public long Id { get; }
         }
 
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
+            public ItemSelectedEventArgs(int position) : base(position) { }
         }
     }
 
@@ -218,17 +214,9 @@ namespace Android.Widget
         internal event Action Changed;
 
         public abstract int Count { get; }
-        public abstract Java.Lang.Object GetItem(int position);
-        public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public void NotifyDataSetChanged() => Changed?.Invoke();
-    }
-
-    public abstract class BaseAdapter<T> : BaseAdapter
-    {
-        public abstract T this[int position] { get; }
-        public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
     }
 
     public abstract class ArrayAdapter : BaseAdapter
@@ -241,8 +229,6 @@ namespace Android.Widget
         public Context Context { get; }
         internal abstract object ItemAt(int position);
         public void SetDropDownViewResource(int resource) => dropDownResource = resource;
-        public override Java.Lang.Object GetItem(int position) => ItemAt(position) as Java.Lang.Object;
-        public override long GetItemId(int position) => position;
         public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, convertView, parent);
         public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView, parent);
 
@@ -261,11 +247,11 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource) { items = objects; }
 
         public override int Count => items.Count;
-        public new T GetItem(int position) => items[position];
+        public T GetItem(int position) => items[position];
         internal override object ItemAt(int position) => items[position];
     }
 
-    public enum ToastLength { Short, Long }
+    public enum ToastLength { Long = 1 }
 
     public class Toast : Java.Lang.Object
     {

@@ -9,7 +9,5 @@ namespace MobiWinLoco.General.Repositories
 		bool Insert(FinishMaterialLoadRequest finishRequest);
 		List<FinishMaterialLoadRequest> GetFinishMaterialLoads(int iTake);
 		bool Delete(params Guid[] finishMaterialLoadIds);
-		bool Delete(List<Guid> finishMaterialLoadIds);
-		bool DeleteAll();
 	}
 }

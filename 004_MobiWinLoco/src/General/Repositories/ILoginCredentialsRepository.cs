@@ -8,8 +8,5 @@ namespace MobiWinLoco.General.Repositories
 		bool InsertOrUpdate(LoginCredentialsModel loginCredentials);
 		List<LoginCredentialsModel> GetLoginCredentials();
 		LoginCredentialsModel GetLoginCredentials(string customerCode, string vehicleNumber);
-		bool Delete(params int[] ids);
-		bool Delete(List<int> ids);
-		bool DeleteAll();
 	}
 }

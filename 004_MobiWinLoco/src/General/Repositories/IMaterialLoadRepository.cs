@@ -8,7 +8,5 @@ namespace MobiWinLoco.General.Repositories
 		bool Insert(MaterialLoadModel materialLoad);
 		List<MaterialLoadModel> GetMaterialLoads(int iTake);
 		bool Delete(params int[] materialLoadIds);
-		bool Delete(List<int> materialLoadIds);
-		bool DeleteAll();
 	}
 }

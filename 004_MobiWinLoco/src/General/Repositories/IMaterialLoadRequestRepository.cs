@@ -9,7 +9,5 @@ namespace MobiWinLoco.General.Repositories
 		bool Insert(MaterialLoadRequest materialLoadRequest);
 		List<MaterialLoadRequest> GetMaterialLoads(int iTake);
 		bool Delete(params Guid[] materialLoadIds);
-		bool Delete(List<Guid> materialLoadIds);
-		bool DeleteAll();
 	}
 }

@@ -8,8 +8,6 @@ namespace MobiWinLoco.General.Repositories
 	{
 		bool Insert(MaterialLoggingRequest materialLoggingRequest);
 		List<MaterialLoggingRequest> GetMaterialLoggings(int iTake);
-		bool Delete(params Guid[] materialLoggingIds);
 		bool Delete(List<Guid> materialLoggingIds);
-		bool DeleteAll();
 	}
 }

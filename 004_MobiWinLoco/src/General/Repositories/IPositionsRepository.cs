@@ -8,6 +8,5 @@ namespace MobiWinLoco.General.Repositories
 		bool Insert(PositionModel position);
 		List<PositionModel> GetPositions(int take);
 		bool Delete(List<int> positionIds);
-		bool DeleteAll();
 	}
 }

@@ -8,7 +8,5 @@ namespace MobiWinLoco.General.Repositories
 		bool Insert(ProjectChangeRequest request);
 		List<ProjectChangeRequest> GetProjectChangeRequests(int take);
 		bool Delete(params int[] projectChangeRequestIds);
-		bool Delete(List<int> projectChangeRequestIds);
-		bool DeleteAll();
 	}
 }
