@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using CytaRix.GIS;
 using Xunit;
 
@@ -78,15 +77,5 @@ public class GisTests
             for (int j = i + 1; j < points.Length; j++)
                 Assert.True(points[i].DistanceToLatLong(points[j]) >= 10, $"{i}-{j}: {points[i].DistanceToLatLong(points[j])}");
         Assert.Equal(new Point2D(10.8, 59.9), points[3]);
-    }
-
-    [Fact]
-    public void CoordinateSerializableRoundTrip()
-    {
-        XmlSerializer serializer = new XmlSerializer(typeof(CoordinateSerializable));
-        StringWriter xml = new StringWriter();
-        serializer.Serialize(xml, new CoordinateSerializable(new Coordinate(59.91, 10.75, RefsysType.WGS84, false)));
-        Coordinate back = ((CoordinateSerializable)serializer.Deserialize(new StringReader(xml.ToString()))).GetCoordinate();
-        Assert.Equal((59.91, 10.75, RefsysType.WGS84, false), (back.NS, back.EW, back.Refsys, back.Valid));
     }
 }

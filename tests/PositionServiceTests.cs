@@ -124,9 +124,7 @@ public class PositionServiceTests : IClassFixture<ServerFixture>
         var groups = ServerFixture.Wait<IEnumerable<VehicleStatusButtonGroupModel>>(done =>
         {
             client.VehicleStatusButtonsByVehicleNumberReceived += g => done(g);
-#pragma warning disable CS0618
             client.GetVehicleStatusButtonsByVehicleNumber();
-#pragma warning restore CS0618
         });
         Assert.Equal(new[] { "Work", "Other" }, groups.Select(g => g.Name));
 
@@ -166,9 +164,7 @@ public class PositionServiceTests : IClassFixture<ServerFixture>
         var client = Client("1001");
         var list = ServerFixture.Wait<(bool, List<IOStatusModel>)>(done =>
         {
-#pragma warning disable CS0618
             client.GetVehicleIOStatuses((ok, statuses) => done((ok, statuses)));
-#pragma warning restore CS0618
         });
         Assert.True(list.Item1);
         Assert.Equal(new[] { "Plowing", "Salting" }, list.Item2.Select(s => s.VehicleStatusName));
