@@ -174,7 +174,7 @@ namespace MobiWinLoco.Data
         /// DTDs are refused and no external resolver is used, so the XML cannot pull in external
         /// entities or documents.
         /// </summary>
-        private static XmlReaderSettings SafeReaderSettings()
+        internal static XmlReaderSettings SafeReaderSettings()
         {
             return new XmlReaderSettings
             {

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
+using MobiWinLoco.Data;
 
 namespace FenreTor.AppService.PortalServiceConsumer
 {
@@ -25,7 +26,7 @@ namespace FenreTor.AppService.PortalServiceConsumer
 
 		public static PortalResponse FromXml(string xml)
 		{
-			using (XmlReader reader = XmlReader.Create(new StringReader(xml), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+			using (XmlReader reader = XmlReader.Create(new StringReader(xml), MobiWinLocoSettings.SafeReaderSettings()))
 			{
 				return (PortalResponse)new XmlSerializer(typeof(PortalResponse)).Deserialize(reader);
 			}
