@@ -45,13 +45,21 @@ namespace FenreTor.Apps.PlatformHandler.Android
             builder.SetTitle(title);
             builder.SetMessage(message);
             if (iconId != -1)
+            {
                 builder.SetIcon(iconId);
+            }
             if (!string.IsNullOrEmpty(buttonTexts[0]))
+            {
                 builder.SetPositiveButton(buttonTexts[0], (sender, e) => actionButtonClicked(eDialogResponse.Button1));
+            }
             if (!string.IsNullOrEmpty(buttonTexts[1]))
+            {
                 builder.SetNegativeButton(buttonTexts[1], (sender, e) => actionButtonClicked(eDialogResponse.Button2));
+            }
             if (!string.IsNullOrEmpty(buttonTexts[2]))
+            {
                 builder.SetNeutralButton(buttonTexts[2], (sender, e) => actionButtonClicked(eDialogResponse.Button3));
+            }
             return builder.Create();
         }
 
