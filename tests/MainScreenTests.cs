@@ -8,6 +8,7 @@ using Android.Widget;
 using CytaRix.Logging;
 using FenreTor.AppService.PositionServiceConsumer;
 using MobiWinLoco;
+using MobiWinLoco.Data;
 using MobiWinLoco.General;
 using Server;
 using Xunit;
@@ -136,7 +137,7 @@ public class MainScreenTests
             && !app.Device.WakeLockHeld);
         app.Device.DialogButton("neutral");
         app.Until(() => !AppSession.ForceLoggedOut);
-        AppSession.Repositories.Positions.DeleteAll(); // the stopped service's last position stays unsent: none in flight at the close
+        ((PositionsRepository)AppSession.Repositories.Positions).DeleteAll(); // the stopped service's last position stays unsent: none in flight at the close
     }
 
     [Fact]
