@@ -22,7 +22,8 @@ public sealed class AppDevice : IDisposable
     /// <param name="beforeLaunch">Sets the device up before the app starts (SDK level, store update, installed build).</param>
     public AppDevice(Action<Device> beforeLaunch = null)
     {
-        Device = new Device(Path.Combine(Path.GetTempPath(), "MobiWinLocoDevice_" + Guid.NewGuid().ToString("N")), typeof(MobiWinLoco.GUI.ActivityMain).Assembly);
+        // Left in place after the test: a late log line from a reply may still be written there.
+        Device = new Device(Path.Combine(Path.GetTempPath(), "MobiWinLocoTests", "Device_" + Guid.NewGuid().ToString("N")), typeof(MobiWinLoco.GUI.ActivityMain).Assembly);
         Device.Context.GetSharedPreferences("MobiWinLoco", FileCreationMode.Private).Edit().PutString("PortalUrl", Server.PortalUrl).Commit();
         beforeLaunch?.Invoke(Device);
         Device.Launch();
@@ -56,7 +57,5 @@ public sealed class AppDevice : IDisposable
         Device.Run(AppSession.Close);
         Device.Dispose();
         Server.Dispose();
-        try { Directory.Delete(Device.Folder, true); }
-        catch (IOException) { } // a late log line may still be written while the folder is deleted
     }
 }

@@ -147,7 +147,9 @@ namespace MobiWinLoco.General
 		public static void Close()
 		{
 			if (!Initialized)
+			{
 				return;
+			}
 
 			StopBackgroundTimer();
 			LoggedIn = false;
@@ -163,7 +165,9 @@ namespace MobiWinLoco.General
 		private static void PortalClient_PortalConnectionResult(PortalResponse response, bool bUpdate)
 		{
 			if (response == null || response.ResultCode != eResultCode.Ok)
+			{
 				return;
+			}
 
 			GlobalSettings = MobiWinLocoSettings.SettingsFromConfig(response.Settings) ?? new MobiWinLocoSettings();
 			GlobalSettings.AddOrginalStatusesFromButtons();
@@ -207,7 +211,9 @@ namespace MobiWinLoco.General
 		{
 			int originalStatus;
 			if (GlobalSettings.MapStatusNumbersToOriginalStatus.TryGetValue(status, out originalStatus))
+			{
 				return originalStatus;
+			}
 			return null;
 		}
 
@@ -251,7 +257,9 @@ namespace MobiWinLoco.General
 		{
 			string filePath = VehicleStatusesFilePath(vehicleNumber);
 			if (!File.Exists(filePath))
+			{
 				return null;
+			}
 
 			try
 			{
