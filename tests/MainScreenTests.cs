@@ -54,6 +54,7 @@ public class MainScreenTests
     {
         using var app = LoggedIn();
         app.Device.Click("btnStatus3");
+        app.Device.DialogButton("positive"); // an empty amount opens the dialog again
         app.Device.Select("spMaterial", 1);
         app.Device.Type("etAmount", "12.5");
         app.Device.DialogButton("positive");
@@ -98,6 +99,8 @@ public class MainScreenTests
     {
         using var app = LoggedIn();
         app.Device.Click("btnStatus5");
+        app.Device.Type("etAmount", "0");
+        app.Device.DialogButton("positive"); // a zero amount opens the dialog again
         app.Device.Select("spMaterial", 1);
         app.Device.Type("etAmount", "7");
         app.Device.DialogButton("positive");
@@ -108,11 +111,13 @@ public class MainScreenTests
     [Fact]
     public void PickedProjectIsSentAsAProjectChange()
     {
+        AppSession.ActiveProject = null; // as at the app's start: an earlier test's session may have left one active
         using var app = LoggedIn();
         app.Device.Click("btnStatus1");
         app.Device.Gps(59.33, 18.06, 50, 90);
         var spinner = (Spinner)app.Device.FindView("spProject");
         app.Until(() => spinner.Count == 2);
+        app.Until(() => OnServer(app, v => v.ActiveProjectId == AppSession.VisibleProjects[spinner.SelectedItemPosition].ProjectId));
         app.Device.Select("spProject", 1 - spinner.SelectedItemPosition);
         app.Until(() => OnServer(app, v => v.ProjectChanges.Count > 0 && v.ActiveProjectId == AppSession.ActiveProject.ProjectId));
         app.Until(() => AppSession.Repositories.ProjectChangeRequests.GetProjectChangeRequests(50).Count == 0);

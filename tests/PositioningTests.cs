@@ -14,9 +14,9 @@ public class PositioningTests
     const int BtxOn = 524289, BtxOff = 524290;
 
     /// <summary>Logs in on vehicle 1001 of DEMO, its settings XML taking the given elements, up to the main screen.</summary>
-    static AppDevice OnMainScreen(string settings)
+    static AppDevice OnMainScreen(string settings, Action<Device> beforeLaunch = null)
     {
-        var app = new AppDevice();
+        var app = new AppDevice(beforeLaunch);
         var customer = app.Server.State.Customer("DEMO");
         lock (app.Server.State)
         {
@@ -77,10 +77,9 @@ public class PositioningTests
     [Fact]
     public void IdleIsWarnedAndPowerStatesLoggedWhileTheSessionIsSetUp()
     {
-        using var app = OnMainScreen("");
+        using var app = OnMainScreen("", d => d.Idle(true));
         var device = app.Device;
         device.PowerSave(true);
-        device.Idle(true);
         app.Until(() => Notification(device, 4).StartsWith("[" + MobiWinLoco.Services.PositioningService.IdleModeNotificationChannelId));
         Assert.Contains("Device is in idle mode!", Log("MobiWinLoco_"));
         Assert.Contains("Device is in power save mode!", Log("MobiWinLoco_"));

@@ -74,6 +74,10 @@ namespace MobiWinLoco.GUI
             AppSession.PositioningServiceActivityUpdated += AppSession_PositioningServiceActivityUpdated;
             AppSession.ForceLogOut += AppSession_ForceLogOut;
 
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
+            {
+                PositioningService.CreateNotificationChannel(this);
+            }
             powerSaveReceiver = new PowerSaveBroadcastReceiver(this);
             RegisterReceiver(powerSaveReceiver, PowerSaveBroadcastReceiver.GetIntentFilter());
 
@@ -186,6 +190,11 @@ namespace MobiWinLoco.GUI
             {
                 if (response != eDialogResponse.Positive)
                     return;
+                if (materialLoad.Amount <= 0)
+                {
+                    ShowMaterialSelectDialog(button);
+                    return;
+                }
                 var position = AppSession.PosLast;
                 materialLoad.TimeStamp = DateTime.UtcNow;
                 materialLoad.NS = position?.dfNS;
@@ -210,6 +219,11 @@ namespace MobiWinLoco.GUI
             {
                 if (response != eDialogResponse.Positive)
                     return;
+                if (materialLoad.Amount <= 0)
+                {
+                    ShowMaterialLoggingDialog(button);
+                    return;
+                }
                 var position = AppSession.PosLast;
                 var request = new MaterialLoggingRequest
                 {
@@ -323,16 +337,17 @@ namespace MobiWinLoco.GUI
         }
 
         /// <summary>
-        /// The spinner starts on the active project, or on the first one while none is active.
+        /// The spinner starts on the active project, or on the first one while none is active; the spinner then reports
+        /// that one as selected, which makes it active.
         /// </summary>
         private void ShowProjects()
         {
             var projects = AppSession.VisibleProjects;
             if (projects == null)
                 return;
-            shownProjectPosition = Math.Max(0, projects.FindIndex(p => p.ProjectId == AppSession.ActiveProject?.ProjectId));
+            shownProjectPosition = projects.FindIndex(p => p.ProjectId == AppSession.ActiveProject?.ProjectId);
             spProject.Adapter = new MaterialProjectArrayAdapter(this, projects);
-            spProject.SetSelection(shownProjectPosition);
+            spProject.SetSelection(Math.Max(0, shownProjectPosition));
         }
 
         private void SenderThread_ProjectListUpdated()

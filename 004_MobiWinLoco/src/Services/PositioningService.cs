@@ -137,7 +137,7 @@ namespace MobiWinLoco.Services
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
-                this.CreateNotificationChannel();
+                CreateNotificationChannel(this);
             }
 
             this.lastGPSWarningShown = DateTime.MinValue;
@@ -148,12 +148,12 @@ namespace MobiWinLoco.Services
         /// <summary>
         /// This handles the creation of notification channels sinces this is only required for API 26+.
         /// </summary>
-        private void CreateNotificationChannel()
+        public static void CreateNotificationChannel(Context context)
         {
             var notificationManager = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
 
             Android.Net.Uri sound =
-                Android.Net.Uri.Parse("android.resource://" + this.PackageName + "/" + Resource.Raw.siren.ToString());
+                Android.Net.Uri.Parse("android.resource://" + context.PackageName + "/" + Resource.Raw.siren.ToString());
             var audioAttributes = new AudioAttributes.Builder()
                 .SetUsage(AudioUsageKind.Notification)
                 .Build();
