@@ -52,7 +52,9 @@ namespace MobiWinLoco.GUI
             {
                 var button = buttons[i];
                 if (button == null)
+                {
                     continue;
+                }
                 var view = FindViewById<Button>(buttonIds[i]);
                 view.Text = button.Text;
                 view.Visibility = ViewStates.Visible;
@@ -112,7 +114,9 @@ namespace MobiWinLoco.GUI
                         Strings.ButtonYes, Strings.ButtonNo, response =>
                         {
                             if (response == eDialogResponse.Positive)
+                            {
                                 LogOut();
+                            }
                         }));
                     break;
             }
@@ -153,27 +157,41 @@ namespace MobiWinLoco.GUI
         {
             // A momentary status lasts for the next stored position, then the lasting status comes back.
             if (!button.Momental)
+            {
                 statusBeforeMomentary = null;
+            }
             else if (statusBeforeMomentary == null)
+            {
                 statusBeforeMomentary = AppSession.CurrentStatus;
+            }
             AppSession.CurrentStatus = button.Status;
             AppSession.TriggerBatchingAfterNextPosition = true;
             ShowStatus();
 
             if (button.MaterialLoad)
+            {
                 ShowMaterialSelectDialog(button);
+            }
             else if (button.MaterialLoadExtended && AppSession.PlatformHandler.GetBoolConfig(MaterialLoadOpenConfig, false))
+            {
                 ShowUnloadingTypeDialog();
+            }
             else if (button.MaterialLoadExtended)
+            {
                 ShowNewMaterialSelectDialog(button, NewMaterialSelectDialog.ValidationFault.None);
+            }
             else if (button.MaterialLogging)
+            {
                 ShowMaterialLoggingDialog(button);
+            }
         }
 
         private void AppSession_PositioningServiceActivityUpdated()
         {
             if (statusBeforeMomentary == null || AppSession.TriggerBatchingAfterNextPosition)
+            {
                 return;
+            }
             AppSession.CurrentStatus = statusBeforeMomentary.Value;
             statusBeforeMomentary = null;
             RunOnUiThread(ShowStatus);
@@ -189,7 +207,9 @@ namespace MobiWinLoco.GUI
             ShowDialog(new MaterialSelectDialog(button.Materials, button.Text, Strings.ButtonOK, Strings.ButtonCancel, (response, materialLoad) =>
             {
                 if (response != eDialogResponse.Positive)
+                {
                     return;
+                }
                 if (materialLoad.Amount <= 0)
                 {
                     ShowMaterialSelectDialog(button);
@@ -200,7 +220,9 @@ namespace MobiWinLoco.GUI
                 materialLoad.NS = position?.dfNS;
                 materialLoad.EW = position?.dfEW;
                 if (AppSession.Repositories.MaterialLoads.Insert(materialLoad))
+                {
                     AppSession.SenderThread.TriggerSend();
+                }
             }));
         }
 
@@ -218,7 +240,9 @@ namespace MobiWinLoco.GUI
             ShowDialog(new MaterialSelectDialog(materials, button.Text, Strings.ButtonOK, Strings.ButtonCancel, (response, materialLoad) =>
             {
                 if (response != eDialogResponse.Positive)
+                {
                     return;
+                }
                 if (materialLoad.Amount <= 0)
                 {
                     ShowMaterialLoggingDialog(button);
@@ -236,7 +260,9 @@ namespace MobiWinLoco.GUI
                     MaterialLoadProjectId = AppSession.ActiveProject?.ProjectId
                 };
                 if (AppSession.Repositories.MaterialLoggingRequests.Insert(request))
+                {
                     AppSession.SenderThread.TriggerSend();
+                }
             }));
         }
 
@@ -248,13 +274,21 @@ namespace MobiWinLoco.GUI
             ShowDialog(new NewMaterialSelectDialog(button.Materials, button.Text, Strings.ButtonOK, Strings.ButtonCancel, fault, (response, request) =>
             {
                 if (response != eDialogResponse.Positive)
+                {
                     return;
+                }
                 if (request.Amount <= 0 || request.MaxWeight <= 0)
+                {
                     ShowNewMaterialSelectDialog(button, NewMaterialSelectDialog.ValidationFault.LargerThanZero);
+                }
                 else if (request.Amount > MaxReasonableLoad || request.MaxWeight > MaxReasonableLoad)
+                {
                     ShowNewMaterialSelectDialog(button, NewMaterialSelectDialog.ValidationFault.UnreasonableValues);
+                }
                 else
+                {
                     ShowMaterialConfirmDialog(button, request);
+                }
             }));
         }
 
@@ -265,7 +299,9 @@ namespace MobiWinLoco.GUI
             ShowDialog(new MaterialConfirmDialog(request, material, GetString(Resource.String.confirm_material_load), Strings.ButtonOK, Strings.ButtonCancel, response =>
             {
                 if (response != eDialogResponse.Positive)
+                {
                     return;
+                }
                 var position = AppSession.PosLast;
                 request.Identifier = Guid.NewGuid();
                 request.TimeStamp = DateTime.UtcNow;
@@ -311,7 +347,9 @@ namespace MobiWinLoco.GUI
             ShowDialog(new SelectProjectAndDepotDialog(depots, unloadingType.ToDescriptiveString(), Strings.ButtonOK, Strings.ButtonCancel, (response, depot, projectId) =>
             {
                 if (response == eDialogResponse.Positive)
+                {
                     StoreFinishMaterialLoad(unloadingType, depot.Id, projectId);
+                }
             }));
         }
 
@@ -344,7 +382,9 @@ namespace MobiWinLoco.GUI
         {
             var projects = AppSession.VisibleProjects;
             if (projects == null)
+            {
                 return;
+            }
             shownProjectPosition = projects.FindIndex(p => p.ProjectId == AppSession.ActiveProject?.ProjectId);
             spProject.Adapter = new MaterialProjectArrayAdapter(this, projects);
             spProject.SetSelection(Math.Max(0, shownProjectPosition));
@@ -358,7 +398,9 @@ namespace MobiWinLoco.GUI
         private void SpProject_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             if (e.Position == shownProjectPosition)
+            {
                 return;
+            }
             shownProjectPosition = e.Position;
             AppSession.ActiveProject = AppSession.VisibleProjects[e.Position];
             var request = new ProjectChangeRequest
@@ -368,7 +410,9 @@ namespace MobiWinLoco.GUI
                 VehicleNumber = AppSession.VehicleNumber
             };
             if (AppSession.Repositories.ProjectChangeRequests.Insert(request))
+            {
                 AppSession.SenderThread.TriggerSend();
+            }
         }
     }
 }
