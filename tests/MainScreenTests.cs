@@ -114,7 +114,6 @@ public class MainScreenTests
     [Fact]
     public void PickedProjectIsSentAsAProjectChange()
     {
-        AppSession.ActiveProject = null; // as at the app's start: an earlier test's session may have left one active
         using var app = LoggedIn();
         app.Device.Click("btnStatus1");
         app.Device.Gps(59.33, 18.06, 50, 90);

@@ -159,6 +159,11 @@ namespace MobiWinLoco.General
 			PositionServiceClient.PositionsWithDeviceIdentifierSubmitted -= SenderThread.PositionServiceClient_PositionsSubmitted;
 			PositionServiceClient.MaterialLoadRegistered -= SenderThread.ServiceClient_MaterialLoadRegistered;
 			databaseHelper.Close();
+			// The next session's vehicle gets its own lists and project.
+			VisibleProjects = null;
+			VisibleDistributors = null;
+			VisibleDepots = null;
+			ActiveProject = null;
 			LogInfo("Session closed");
 		}
 
