@@ -163,7 +163,7 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void LogOutAfterTheConfirmationStopsLoggingAndBackClosesTheSessionOnceTheRepliesAreIn()
+    public async Task LogOutAfterTheConfirmationStopsLoggingAndBackClosesTheSessionOnceTheRepliesAreIn()
     {
         using var app = LoggedIn();
         using var release = new ManualResetEventSlim();
@@ -180,7 +180,7 @@ public class MainScreenTests
         var back = Task.Run(app.Device.Back);
         Assert.True(SpinWait.SpinUntil(() => !AppSession.Initialized, AppDevice.Timeout));
         release.Set();
-        Assert.True(back.Wait(AppDevice.Timeout) && server.Wait(AppDevice.Timeout));
+        await Task.WhenAll(back, server).WaitAsync(AppDevice.Timeout);
         Assert.True(OnServer(app, v => v.MaterialLoggings.Any(l => l.Amount == 7)));
         Assert.DoesNotContain("Failed", File.ReadAllText(log));
     }
