@@ -141,7 +141,6 @@ public class MainScreenTests
             && !app.Device.WakeLockHeld);
         app.Device.DialogButton("neutral");
         app.Until(() => !AppSession.ForceLoggedOut);
-        ((PositionsRepository)AppSession.Repositories.Positions).DeleteAll(); // the stopped service's last position stays unsent: none in flight at the close
     }
 
     [Fact]
