@@ -42,6 +42,12 @@ public class GisTests
         Assert.False(area.Intersects(new Line(new Point2D(12.9, 61.8), new Point2D(14, 61.8))));
         Assert.True(area.BoundingArea(out double nsMax, out double ewMax, out double nsMin, out double ewMin));
         Assert.Equal((62.0, 13.0, 60.0, 10.0), (nsMax, ewMax, nsMin, ewMin));
+        Area equator = new Area();
+        equator.AddPoint(10, 0);
+        equator.AddPoint(12, 0);
+        equator.AddPoint(11, 2);
+        Assert.True(equator.BoundingArea(out nsMax, out ewMax, out nsMin, out ewMin));
+        Assert.Equal((2.0, 12.0, 0.0, 10.0), (nsMax, ewMax, nsMin, ewMin));
     }
 
     [Fact]

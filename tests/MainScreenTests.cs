@@ -83,6 +83,7 @@ public class MainScreenTests
         app.Device.Gps(59.33, 18.06, 50, 90);
         app.Until(() => AppSession.VisibleProjects != null && AppSession.VisibleDepots != null);
         app.Device.Click("btnStatus4");
+        Assert.Contains("items: 0: Distributor; 1: Depot; 2: Self", app.Device.Screen());
         app.Device.ItemClick("dialog", 1);
         app.Device.DialogButton("positive");
         Assert.Empty(AppSession.Repositories.FinishMaterialLoadRequests.GetFinishMaterialLoads(50));

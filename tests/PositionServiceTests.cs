@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using FenreTor.AppService.PositionServiceConsumer;
 using Xunit;
 using LoginCode = FenreTor.AppService.PositionServiceConsumer.AuthenticateVehicleResponse.AuthenticationSuccessCode;
@@ -53,6 +55,31 @@ public class PositionServiceTests : IClassFixture<ServerFixture>
         var second = Client("1001");
         Assert.Equal(LoginCode.VehicleAlreadyActive, Login(second).ResponseCode);
         Assert.Equal(LoginCode.Successful, Login(second, force: true).ResponseCode);
+    }
+
+    /// <summary>Runs each completion on the pool and keeps what it threw.</summary>
+    sealed class CompletionContext : SynchronizationContext
+    {
+        public readonly TaskCompletionSource<Exception> Thrown = new TaskCompletionSource<Exception>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+        public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ =>
+        {
+            try { d(state); Thrown.TrySetResult(null); }
+            catch (Exception e) { Thrown.TrySetResult(e); }
+        });
+    }
+
+    [Fact]
+    public void LoginReplyWithNobodySubscribedIsDropped()
+    {
+        var client = Client("1004");
+        var context = new CompletionContext();
+        var previous = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(context);
+        try { client.Login("1004"); }
+        finally { SynchronizationContext.SetSynchronizationContext(previous); }
+        Assert.True(context.Thrown.Task.Wait(ServerFixture.Timeout));
+        Assert.Null(context.Thrown.Task.Result);
     }
 
     [Fact]

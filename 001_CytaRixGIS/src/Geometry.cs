@@ -480,24 +480,24 @@ namespace CytaRix.GIS
                 double dfEW = lstPoints[i].EW;
                 double dfNS = lstPoints[i].NS;
 
-                // Zero stands for "not set yet", so a real coordinate of exactly 0 is treated as
-                // unset. Returns true only when there are at least three points.
-                if (dfEWMin == 0 || dfEW < dfEWMin)
+                // The first point sets all four bounds. Returns true only when there are at least
+                // three points.
+                if (i == 0 || dfEW < dfEWMin)
                 {
                     dfEWMin = dfEW;
                 }
 
-                if (dfEWMax == 0 || dfEW > dfEWMax)
+                if (i == 0 || dfEW > dfEWMax)
                 {
                     dfEWMax = dfEW;
                 }
 
-                if (dfNSMin == 0 || dfNS < dfNSMin)
+                if (i == 0 || dfNS < dfNSMin)
                 {
                     dfNSMin = dfNS;
                 }
 
-                if (dfNSMax == 0 || dfNS > dfNSMax)
+                if (i == 0 || dfNS > dfNSMax)
                 {
                     dfNSMax = dfNS;
                 }

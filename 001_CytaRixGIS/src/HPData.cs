@@ -55,7 +55,9 @@ namespace CytaRix.GIS
                 return false;
             }
 
-            string[] strHeaderFields = sr.ReadLine().Split(new char[] { '\t' });
+            using StreamReader srClosed = sr;
+
+            string[] strHeaderFields = (sr.ReadLine() ?? "").Split(new char[] { '\t' });
             if (strHeaderFields.Length == 0 || strHeaderFields[0] != HP_FILE_HEADER_TYPE)
             {
                 return false;

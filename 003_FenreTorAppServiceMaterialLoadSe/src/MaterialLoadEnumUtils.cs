@@ -32,7 +32,8 @@ namespace FenreTor.AppService.MaterialLoadServiceConsumer
                     return Strings.Distributor;
                 case MaterialLoadMaterialLoadUnloadingType.Depot:
                     return Strings.Depot;
-                // Self and Unknown both map to the unknown text.
+                case MaterialLoadMaterialLoadUnloadingType.Self:
+                    return Strings.Self;
                 default:
                     return Strings.Unknown;
             }

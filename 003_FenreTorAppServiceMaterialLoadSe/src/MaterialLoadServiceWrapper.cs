@@ -28,12 +28,14 @@ namespace FenreTor.AppService.MaterialLoadServiceConsumer
 
         /// <summary>
         /// Must be called before any service method, since every call goes through the client
-        /// created here. Calling it again closes the previous client and binds fresh completion
-        /// handlers to the new one.
+        /// created here. Calling it again closes the previous client (aborts it when faulted) and
+        /// binds fresh completion handlers to the new one.
         /// </summary>
         public void SetServiceUrl(string serviceBaseUrl)
         {
-            if (materialLoadService != null)
+            if (materialLoadService != null && materialLoadService.State == CommunicationState.Faulted)
+                materialLoadService.Abort();
+            else if (materialLoadService != null)
                 materialLoadService.Close();
 
             BasicHttpBinding basicHttp = CreateBasicHttp();
@@ -63,7 +65,7 @@ namespace FenreTor.AppService.MaterialLoadServiceConsumer
         public MaterialLoadResponse StartMaterialLoad(MaterialLoadRequest request)
         {
             MaterialLoadResponse serviceResponse = null;
-            ManualResetEvent eventCallback = new ManualResetEvent(false);
+            using ManualResetEvent eventCallback = new ManualResetEvent(false);
 
             // The cast picks the overload taking a user state, so the lambda arrives in the
             // completed handler as the callback.
@@ -195,7 +197,7 @@ namespace FenreTor.AppService.MaterialLoadServiceConsumer
                         userState(null);
                     }
                     else
-                        userState(e.Result.ToList());
+                        userState(e.Result?.ToList());
                 }
             };
 

@@ -481,23 +481,21 @@ namespace FenreTor.AppService.PositionServiceConsumer
                 if (e.Error != null)
                 {
                     logger.LogException(LogSeverity.Error, "Failed to contact service", e.Error);
-                    // LoggedIn is invoked without a null check, so with no subscriber this throws
-                    // inside the try, and the catch then invokes LoggedIn again and throws out of
-                    // the handler. Callers must subscribe before calling Login or ForceLogin.
-                    LoggedIn(null);
+                    // With no subscriber the reply is dropped.
+                    LoggedIn?.Invoke(null);
                     return;
                 }
 
-                LoggedIn(e.Result);
+                LoggedIn?.Invoke(e.Result);
             }
             catch (Exception ex)
             {
                 logger.LogException(LogSeverity.Error, "Could not hande authenticate vehicle response", ex);
 
-                // A failure while handling the reply, such as a missing subscriber or a throwing
-                // subscriber, is reported as a ServerSideError response rather than null, so
-                // subscribers can tell it apart from a failed service call.
-                LoggedIn(new AuthenticateVehicleResponse
+                // A failure while handling the reply, such as a throwing subscriber, is reported
+                // as a ServerSideError response rather than null, so subscribers can tell it apart
+                // from a failed service call.
+                LoggedIn?.Invoke(new AuthenticateVehicleResponse
                 {
                     ResponseCode = AuthenticateVehicleResponse.AuthenticationSuccessCode.ServerSideError,
                     Message = "Error handling vehicle response, assuming server side error",
@@ -559,8 +557,7 @@ namespace FenreTor.AppService.PositionServiceConsumer
         }
 
         /// <summary>
-        /// On a start failure only a log entry is written and the callback never runs, so a caller
-        /// waiting on the callback can wait indefinitely.
+        /// On a start failure the failure is logged and the callback gets false with the exception.
         /// </summary>
         public void SubmitDeviations(List<DeviationModel> deviations, Action<bool, Exception> onSubmitDeviationsCompleted)
         {
@@ -575,6 +572,7 @@ namespace FenreTor.AppService.PositionServiceConsumer
             catch (Exception ex)
             {
                 logger.LogException(LogSeverity.Error, "Could not submit deviations", ex);
+                onSubmitDeviationsCompleted?.Invoke(false, ex);
             }
         }
 

@@ -218,7 +218,7 @@ namespace FenreTor.AppService.PositionServiceConsumer {
         public void SaveIOStatusesToFile(string filePath) {
             System.IO.File.Delete(filePath);
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof(IOStatusesModel));
-            var streamWriter = new System.IO.StreamWriter(filePath, false, System.Text.Encoding.UTF8);
+            using var streamWriter = new System.IO.StreamWriter(filePath, false, System.Text.Encoding.UTF8);
             serializer.Serialize(streamWriter, this);
             streamWriter.Close();
         }

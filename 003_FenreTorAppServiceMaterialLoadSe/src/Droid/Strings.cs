@@ -54,6 +54,12 @@ namespace MaterialLoadServiceConsumer.Droid {
             }
         }
         
+        public static string Self {
+            get {
+                return ResourceManager.GetString("Self", resourceCulture);
+            }
+        }
+        
         public static string Unknown {
             get {
                 return ResourceManager.GetString("Unknown", resourceCulture);
