@@ -83,6 +83,9 @@ public class RestClientTests : IClassFixture<ServerFixture>
         Assert.Contains(1.0, reported);
         string graph = Encoding.UTF8.GetString(destination.ToArray());
         Assert.Contains("Ringroad", graph);
+        using var cancelled = new MemoryStream();
+        Assert.Equal(0, await client.DownloadRoadGraphArea(null, 59.331, 18.065, 1000, cancelled, new System.Threading.CancellationToken(true)));
+        Assert.Equal(0, cancelled.Length);
         client.CurrentVehicleNumber = "9999";
         Assert.Equal(0, await client.DownloadRoadGraphArea(progress, 59.331, 18.065, 1000, new MemoryStream()));
     }

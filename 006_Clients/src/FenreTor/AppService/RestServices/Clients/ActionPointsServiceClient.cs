@@ -42,14 +42,13 @@ namespace FenreTor.AppService.RestServices.Clients
                 // its integer value.
                 var uri = new Uri(string.Format("{0}/UploadActionPointImage?vehicleNumber={1}&actionPointId={2}&guid={3}&imageType={4}", apiUrl, CurrentVehicleNumber, addImageRequest.ActionPointId, addImageRequest.Uid, (int)addImageRequest.ImageType));
 
-                var content = new MultipartFormDataContent();
+                using var content = new MultipartFormDataContent();
                 var streamContent = new StreamContent(new System.IO.MemoryStream(image));
                 streamContent.Headers.ContentType = MediaTypeHeaderValue.Parse("multipart/form-data");
                 // The image goes as a single form part named apimage with the fixed file name
                 // image.jpg.
                 content.Add(streamContent, "apimage", "image.jpg");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                using HttpResponseMessage response = await client.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
                     addActionPointImageResponse = JsonConvert.DeserializeObject<AddActionPointImageResponse>(await response.Content.ReadAsStringAsync());

@@ -41,7 +41,8 @@ namespace FenreTor.AppService.RestServices.Clients
                 var uri = new Uri(apiUrl + "/DownloadRoadGraphArea?vehicleNumber=" + CurrentVehicleNumber + "&ns=" + ns.ToString(CultureInfo.InvariantCulture) +
                     "&ew=" + ew.ToString(CultureInfo.InvariantCulture) + "&radius=" + radius.ToString(CultureInfo.InvariantCulture));
 
-                using (var response = await client.GetAsync(uri))
+                // The body is read as it arrives, so progress and cancellation cover the download.
+                using (var response = await client.GetAsync(uri, HttpCompletionOption.ResponseHeadersRead, cancellationToken))
                 {
                     if (!response.IsSuccessStatusCode)
                     {
@@ -56,7 +57,7 @@ namespace FenreTor.AppService.RestServices.Clients
                         // no progress or no contentLength: plain copy
                         if (progress is null || !contentLength.HasValue)
                         {
-                            await download.CopyToAsync(destination);
+                            await download.CopyToAsync(destination, cancellationToken);
                             // indicate finished
                             return 1;
                         }
@@ -64,8 +65,7 @@ namespace FenreTor.AppService.RestServices.Clients
                         // Progress is the fraction of the body written. For example, 40960 of
                         // 163840 bytes reports 0.25.
                         var progressWrapper = new Progress<long>(totalBytes => progress.Report((float)totalBytes / (float)contentLength.Value));
-                        // The token only cancels the copy. Cancelling throws, which is caught
-                        // below and returns 0.
+                        // Cancelling throws, which is caught below and returns 0.
                         await download.CopyToAsync(destination, 81920, progressWrapper, cancellationToken);
                         progress.Report(1);
                     }

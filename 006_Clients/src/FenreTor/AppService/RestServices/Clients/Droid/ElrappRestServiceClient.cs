@@ -177,11 +177,9 @@ namespace FenreTor.AppService.RestServices.Clients.Droid
                 // string as with the GET calls.
                 var jsonString = JsonConvert.SerializeObject(request);
 
-                var content = new StringContent(jsonString, Encoding.UTF8, "application/json");
-                HttpResponseMessage serviceCallResponse = null;
+                using var content = new StringContent(jsonString, Encoding.UTF8, "application/json");
 
-                // This response is not disposed, unlike the GET calls that wrap theirs in using.
-                serviceCallResponse = await client.PostAsync(requestUri, content);
+                using HttpResponseMessage serviceCallResponse = await client.PostAsync(requestUri, content);
 
                 if (serviceCallResponse.IsSuccessStatusCode)
                 {
@@ -202,15 +200,14 @@ namespace FenreTor.AppService.RestServices.Clients.Droid
         }
 
         /// <summary>
-        /// Values are interpolated into the query string as they are. A filename or mime type
-        /// containing "&amp;", "#" or spaces changes how the query is parsed.
+        /// The filename and mime type are escaped for the query string.
         /// </summary>
         public async Task<UploadElrappAttachmentResponse> UploadElrappAttachment(int elrappRSchemaId, string filename, byte[] filedata, int? attahcmentCategoryId, string mimeType)
         {
             UploadElrappAttachmentResponse uploadElrappAttachmentResponse = null;
             try
             {
-                var requestUrl = $"{apiUrl}/UploadElrappAttachment?vehicleNumber={CurrentVehicleNumber}&elrappRSchemaId={elrappRSchemaId}&fileName={filename}&mimeType={mimeType}";
+                var requestUrl = $"{apiUrl}/UploadElrappAttachment?vehicleNumber={CurrentVehicleNumber}&elrappRSchemaId={elrappRSchemaId}&fileName={Uri.EscapeDataString(filename)}&mimeType={Uri.EscapeDataString(mimeType)}";
                 // The category parameter is added only when it has a value, so the server sees it
                 // absent rather than empty.
                 if (attahcmentCategoryId.HasValue)
@@ -219,17 +216,16 @@ namespace FenreTor.AppService.RestServices.Clients.Droid
                 }
                 var requestUri = new Uri(requestUrl);
 
-                var content = new MultipartFormDataContent();
+                using var content = new MultipartFormDataContent();
                 // The whole file is already in memory. The stream wraps that array, so nothing is
                 // read from disk here.
                 var mediaContent = new StreamContent(new MemoryStream(filedata));
-                mediaContent.Headers.ContentType = MediaTypeHeaderValue.Parse("multipart/form-data");
+                mediaContent.Headers.ContentType = MediaTypeHeaderValue.Parse(mimeType);
                 // The server receives the file under the form field name "elrappattachment", with
                 // the filename taken from the argument.
                 content.Add(mediaContent, "elrappattachment", filename);
-                HttpResponseMessage serviceCallResponse = null;
 
-                serviceCallResponse = await client.PostAsync(requestUri, content);
+                using HttpResponseMessage serviceCallResponse = await client.PostAsync(requestUri, content);
 
                 if (serviceCallResponse.IsSuccessStatusCode)
                 {
@@ -287,7 +283,7 @@ namespace FenreTor.AppService.RestServices.Clients.Droid
                 var requestUri = new Uri(apiUrl + "/GetClosestRoadReference?vehicleNumber=" + CurrentVehicleNumber + "&ns=" + ns.ToString(CultureInfo.InvariantCulture) + "&ew=" + ew.ToString(CultureInfo.InvariantCulture));
                 // A separate client with a shorter 20 second timeout, so this position lookup
                 // gives up sooner than the 30 seconds used by the shared client.
-                var heartbeatClient = new HttpClient();
+                using var heartbeatClient = new HttpClient();
                 heartbeatClient.Timeout = TimeSpan.FromSeconds(20);
                 using (var response = await heartbeatClient.GetAsync(requestUri))
                 {
