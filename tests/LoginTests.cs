@@ -46,6 +46,17 @@ public class LoginTests
         Assert.Equal(button == "positive", app.Device.RecordedIntents.Any(i => i.Action == "com.google.android.play.core.UPDATE"));
     }
 
+    [Fact]
+    public void SplashGoesToLoginWhenTheUpdateCheckFails()
+    {
+        using var app = new AppDevice(d =>
+        {
+            typeof(ActivitySplash).GetField("activityStarted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); // a new process
+            d.RemovePlayStore();
+        });
+        app.Until(() => On(app, "ActivityLogin") && app.Device.PendingPermissions.Length > 0);
+    }
+
     [Theory]
     [InlineData(28)]
     [InlineData(29)]
@@ -103,6 +114,9 @@ public class LoginTests
         app.Device.DialogButton("positive");
         app.Until(() => On(app, "ActivityMain"));
         lock (app.Server.State) Assert.Equal(AppSession.PositionServiceClient.DeviceIdentifier, app.Server.State.Vehicle("1002").ActiveDevice);
+        var registered = (Delegate)typeof(FenreTor.AppService.PositionServiceConsumer.PositionServiceClient)
+            .GetField("MaterialLoadRegistered", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppSession.PositionServiceClient);
+        Assert.Single(registered.GetInvocationList()); // one handler after four presses
     }
 
     [Fact]
@@ -146,6 +160,7 @@ public class LoginTests
         app.Until(() => app.Device.DialogTitle == Strings.Offline);
         app.Device.DialogButton("positive");
         app.Until(() => On(app, "ActivityMain") && View(app, "btnStatus1").Text == "Driving");
+        Assert.Equal("1001", AppSession.Vehicle?.strVehicleNumber);
         LogOut();
         File.WriteAllText(DataFile("DEMO_storedsettings.xml"), "");
         app.Device.Click("email_sign_in_button");

@@ -58,6 +58,8 @@ public class MainScreenTests
         using var app = LoggedIn();
         app.Device.Click("btnStatus3");
         app.Device.DialogButton("positive"); // an empty amount opens the dialog again
+        app.Device.Type("etAmount", "12,5");
+        app.Device.DialogButton("positive"); // so does a decimal comma
         app.Device.Select("spMaterial", 1);
         app.Device.Type("etAmount", "12.5");
         app.Device.DialogButton("positive");
@@ -72,6 +74,9 @@ public class MainScreenTests
         app.Device.Click("btnStatus4");
         app.Device.Type("etAmount", "0");
         app.Device.Type("etMaxLoad", "20");
+        app.Device.DialogButton("positive");
+        app.Until(() => (app.Device.FindView("etAmount") as EditText)?.Error == Strings.MustBeLargerThanZero);
+        app.Device.Type("etAmount", "1,5");
         app.Device.DialogButton("positive");
         app.Until(() => (app.Device.FindView("etAmount") as EditText)?.Error == Strings.MustBeLargerThanZero);
         app.Device.Type("etAmount", "15");

@@ -52,6 +52,7 @@ public class PositioningTests
         var device = app.Device;
         var vehicle = app.Server.State.Vehicle("1001");
         app.Until(() => device.WakeLockHeld && Notification(device, 1).Contains("No GPS signal"));
+        Assert.Equal(1, device.AccelerometerListeners);
 
         device.Gps(59.33, 18.06, 40, 90);
         device.Gps(59.331, 18.06, 40, 90);
@@ -72,6 +73,7 @@ public class PositioningTests
         device.Menu("menuLogOut");
         device.Click("BtnYes");
         app.Until(() => !device.WakeLockHeld && AppSession.Repositories.Positions.GetPositions(100).Any(p => p.iStatus == BtxOff));
+        Assert.Equal(0, device.AccelerometerListeners);
     }
 
     [Fact]

@@ -40,6 +40,7 @@ namespace Android
         internal readonly RestrictionsManager Restrictions = new RestrictionsManager();
         internal int? InstalledVersionCode;
         internal int PlayStoreVersionCode;
+        internal bool PlayStoreMissing;
         private readonly Dictionary<string, SharedPreferences> prefs = new Dictionary<string, SharedPreferences>();
         private readonly List<Activity> stack = new List<Activity>();
         private readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
@@ -76,6 +77,7 @@ namespace Android
         public List<Exception> Errors { get; } = new List<Exception>();
         public int SdkInt { get => (int)Build.VERSION.SdkInt; set => Build.VERSION.SdkInt = (BuildVersionCodes)value; }
         public bool WakeLockHeld { get { lock (Power.Locks) return Power.Locks.Any(l => l.IsHeld); } }
+        public int AccelerometerListeners => Sensors.Of(SensorType.Accelerometer).Count();
         public Activity CurrentActivity => Run(() => Top);
         public Dialog CurrentDialog => Run(() => TopDialog);
         public string DialogTitle => Run(() => TopDialog?.TitleText);
@@ -107,6 +109,8 @@ namespace Android
 
         // Tests only: makes the Play Core stand-in report this version as available in the store.
         public void SetPlayStoreUpdate(int versionCode) => PlayStoreVersionCode = versionCode;
+        // Tests only: a device without the Play Store, where the update check fails.
+        public void RemovePlayStore() => PlayStoreMissing = true;
 
         public void Launch()
         {
@@ -384,10 +388,12 @@ namespace Android
         }
 
         // Other apps (store, settings, chooser, installer) are not on the device: recorded, and a result comes back as Canceled.
+        // A no-history caller is finished as the other app covers it, and gets no result.
         private void OtherApp(Activity caller, Intent intent, int? requestCode)
         {
             lock (RecordedIntents) RecordedIntents.Add(intent);
             if (caller == null || caller.IsDestroyed) return;
+            if (caller.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true) { Finished(caller); return; }
             bool resumed = caller.Lifecycle == Activity.State.Resumed;
             caller.Pause();
             if (requestCode != null) caller.DeliverResult(requestCode.Value, Result.Canceled, null);

@@ -13,6 +13,11 @@ namespace Java.Lang
         public Throwable(string message = null, System.Exception inner = null) : base(message, inner) { }
     }
 
+    public class Exception : Throwable
+    {
+        public Exception(string message) : base(message) { }
+    }
+
     public class SecurityException : Throwable
     {
         public SecurityException(string message) : base(message) { }

@@ -1,4 +1,5 @@
-// Stand-in for Google Play Core in-app updates (not the real library): "no update" unless a test calls Device.SetPlayStoreUpdate
+// Stand-in for Google Play Core in-app updates (not the real library): "no update" unless a test calls Device.SetPlayStoreUpdate,
+// and a failed check where a test calls Device.RemovePlayStore
 using Android.App;
 using Android.Content;
 using Com.Google.Android.Play.Core.Tasks;
@@ -10,16 +11,28 @@ namespace Com.Google.Android.Play.Core.Tasks
         void OnSuccess(Java.Lang.Object result);
     }
 
+    public interface IOnFailureListener
+    {
+        void OnFailure(Java.Lang.Exception e);
+    }
+
     public class Task : Java.Lang.Object
     {
         private readonly global::Android.Device device;
         private readonly Java.Lang.Object result;
+        private readonly Java.Lang.Exception error;
 
-        internal Task(global::Android.Device device, Java.Lang.Object result) { this.device = device; this.result = result; }
+        internal Task(global::Android.Device device, Java.Lang.Object result, Java.Lang.Exception error = null) { this.device = device; this.result = result; this.error = error; }
 
         public Task AddOnSuccessListener(IOnSuccessListener listener)
         {
-            device.Looper.Post(() => listener.OnSuccess(result));
+            if (error == null) device.Looper.Post(() => listener.OnSuccess(result));
+            return this;
+        }
+
+        public Task AddOnFailureListener(IOnFailureListener listener)
+        {
+            if (error != null) device.Looper.Post(() => listener.OnFailure(error));
             return this;
         }
     }
@@ -71,7 +84,8 @@ namespace Com.Google.Android.Play.Core.Appupdate
             private readonly global::Android.Device device;
             public Manager(global::Android.Device device) { this.device = device; }
 
-            public Task AppUpdateInfo => new Task(device, new AppUpdateInfo(device.PlayStoreVersionCode, device.Packages.GetPackageInfo(device.Manifest.Package, 0).VersionCode));
+            public Task AppUpdateInfo => device.PlayStoreMissing ? new Task(device, null, new Java.Lang.Exception("The Play Store app is not installed"))
+                : new Task(device, new AppUpdateInfo(device.PlayStoreVersionCode, device.Packages.GetPackageInfo(device.Manifest.Package, 0).VersionCode));
 
             // The store's update screen is another app: recorded by the device, it comes back as Result.Canceled.
             public bool StartUpdateFlowForResult(AppUpdateInfo appUpdateInfo, int appUpdateType, Activity activity, int requestCode)

@@ -99,6 +99,11 @@ namespace Android.Hardware
             return true;
         }
 
+        public void UnregisterListener(ISensorEventListener listener)
+        {
+            lock (Listeners) Listeners.RemoveAll(l => l.Listener == listener);
+        }
+
         internal IEnumerable<ISensorEventListener> Of(SensorType type) { lock (Listeners) return Listeners.Where(l => l.Sensor.Type == type).Select(l => l.Listener).ToList(); }
     }
 }

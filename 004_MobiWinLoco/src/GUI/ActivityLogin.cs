@@ -81,9 +81,9 @@ namespace MobiWinLoco.GUI
 
         private void InitApp(Bundle? bundle = null)
         {
-            // A non-null bundle means the activity is being recreated, so the session is not
-            // initialized again. If initialization fails, the screen closes.
-            if (!AppSession.Initialized && bundle == null)
+            // A session that is already initialized is kept, also when the activity is recreated.
+            // If initialization fails, the screen closes.
+            if (!AppSession.Initialized)
             {
                 var platformHandler = new PlatformHandler(this, "MobiWinLoco", Strings.AppName);
                 var packageInfo = PackageManager.GetPackageInfo(PackageName, 0);
@@ -509,7 +509,10 @@ namespace MobiWinLoco.GUI
                     if (AppSession.GlobalSettings == null)
                     {
                         AppSession.Logger.LogMessage(CytaRix.Logging.LogSeverity.Warning, "Failed to load settings from file or no file found");
-                        ShowLoginProgress(false);
+                        RunOnUiThread(() =>
+                        {
+                            ShowLoginProgress(false);
+                        });
                         AppSession.PlatformHandler.ShowQuickMessageNonBlocking(Strings.CouldNotLoadSettingsFromFile);
                         return;
                     }
@@ -595,17 +598,18 @@ namespace MobiWinLoco.GUI
         {
             AppSession.ServiceUrl = url;
             AppSession.PositionServiceClient.SetServiceUrl(AppSession.ServiceUrl);
-            // These handlers are added on every call. Calling this twice in one session attaches
-            // them twice to the same client.
+            // The submission handler goes to the new proxy. The registration handler stays on the
+            // client, so it is removed first and calling this twice in one session leaves one.
+            AppSession.PositionServiceClient.MaterialLoadRegistered -= AppSession.SenderThread.ServiceClient_MaterialLoadRegistered;
             AppSession.PositionServiceClient.PositionsWithDeviceIdentifierSubmitted += AppSession.SenderThread.PositionServiceClient_PositionsSubmitted;
             AppSession.PositionServiceClient.MaterialLoadRegistered += AppSession.SenderThread.ServiceClient_MaterialLoadRegistered;
         }
 
         private void ServiceLogin(bool forceLogin = false)
         {
-            // The vehicle number is read from the field untrimmed, unlike the value stored in
-            // AppSession.VehicleNumber.
-            string vehicleNr = FindViewById<EditText>(Resource.Id.vehicle_number).Text;
+            // The vehicle number is read from the field and trimmed, as the value stored in
+            // AppSession.VehicleNumber is.
+            string vehicleNr = FindViewById<EditText>(Resource.Id.vehicle_number).Text.Trim();
             // This subscribes before the login call, so a response that arrives at once is still
             // caught. The handler removes itself when it runs.
             AppSession.LoggedInEvent += PositionServiceClient_LoggedIn;
@@ -687,8 +691,8 @@ namespace MobiWinLoco.GUI
                                 r =>
                                 {
                                     // The offline vehicle was set just above. HandleLogin(null,
-                                    // false) then sets AppSession.Vehicle to null, and the offline
-                                    // branch reads settings from the file instead.
+                                    // false) keeps it, and the offline branch reads settings from
+                                    // the file.
                                     AppSession.HandleLoginSetup();
                                     HandleLogin(null, false);
                                 });
@@ -720,13 +724,13 @@ namespace MobiWinLoco.GUI
         }
 
         /// <summary>
-        /// When serverContact is false, vehicle is null. Only the serverContact branch reads its
-        /// fields.
+        /// When serverContact is false, vehicle is null and the offline vehicle already set is
+        /// kept. Only the serverContact branch reads its fields.
         /// </summary>
         private void HandleLogin(VehicleModel vehicle, bool serverContact = true)
         {
             AppSession.LoggedIn = true;
-            AppSession.Vehicle = vehicle;
+            AppSession.Vehicle = vehicle ?? AppSession.Vehicle;
             if (serverContact)
             {
                 // The one-off config values are cleared only after the credential is stored in the

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Android.Content;
 using Android.Net;
@@ -128,8 +129,11 @@ namespace MobiWinLoco.General
 
 		/// <summary>
 		/// Shows an intent warning notification to the user telling them that their phone is in
-		/// Doze mode (Idle mode) which could be stopping looper sending postions.
+		/// Doze mode (Idle mode) which could be stopping looper sending postions. The broadcast and
+		/// the recheck timer call it on different threads, so one call runs at a time and one timer
+		/// is kept.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void ShowIdleWarningNotification()
 		{
 			//Stop checking, we are in idle mode, we shouldnt have to check again until the notification goes away.

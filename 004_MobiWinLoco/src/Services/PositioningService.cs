@@ -60,11 +60,11 @@ namespace MobiWinLoco.Services
         private float lastAccY = 0;
         private float lastAccZ = 0;
 
-        // The "first sample" branch in GPSReceiver_GPSDataReceived only runs when all three equal
-        // -1, but they start at 0, so the difference branch runs from the very first reading.
-        private float prevAccX = 0;
-        private float prevAccY = 0;
-        private float prevAccZ = 0;
+        // All three at -1 mark the first sample in GPSReceiver_GPSDataReceived, so the difference
+        // branch runs from the second reading on.
+        private float prevAccX = -1;
+        private float prevAccY = -1;
+        private float prevAccZ = -1;
         #endregion
         #region DoPValues
 
@@ -538,13 +538,12 @@ namespace MobiWinLoco.Services
                 {
                     var splitGsa = strNmeaData.Split(',');
 
-                    // GSA fields 15 to 17 are PDOP, HDOP and VDOP in that order, yet they are
-                    // stored here as PDOP, VDOP and HDOP. The last field carries the "*checksum"
-                    // suffix, which is cut off before parsing. A short sentence makes the indexing
-                    // throw, and the catch logs it.
+                    // GSA fields 15 to 17 are PDOP, HDOP and VDOP in that order. The last field
+                    // carries the "*checksum" suffix, which is cut off before parsing. A short
+                    // sentence makes the indexing throw, and the catch logs it.
                     Double.TryParse(splitGsa[15], NumberStyles.Float, CultureInfo.InvariantCulture, out lastPDOP);
-                    Double.TryParse(splitGsa[16], NumberStyles.Float, CultureInfo.InvariantCulture, out lastVDOP);
-                    Double.TryParse(splitGsa[17].Substring(0, splitGsa[17].IndexOf('*')), NumberStyles.Float, CultureInfo.InvariantCulture, out lastHDOP);
+                    Double.TryParse(splitGsa[16], NumberStyles.Float, CultureInfo.InvariantCulture, out lastHDOP);
+                    Double.TryParse(splitGsa[17].Substring(0, splitGsa[17].IndexOf('*')), NumberStyles.Float, CultureInfo.InvariantCulture, out lastVDOP);
                 }
                 catch (Exception)
                 {
@@ -603,7 +602,8 @@ namespace MobiWinLoco.Services
                 this.NotificatonManager.CancelAll();
             }
 
-            // The accelerometer listener registered in OnStartCommand is not unregistered here.
+            // The accelerometer listener registered in OnStartCommand is unregistered here.
+            ((SensorManager)GetSystemService(Context.SensorService)).UnregisterListener(this);
             this.StopForeground(true);
 
             General.AppSession.LogInfo("Stopping PositionThread");
@@ -809,11 +809,6 @@ namespace MobiWinLoco.Services
                     catch (Exception)
                     {
                     }
-
-                    // The Reset at the end of each pass clears a stop signal that arrived during
-                    // the pass, so that signal is lost until StopCheckStatusThread is called
-                    // again.
-                    this.eventStopCheckStatusThread.Reset();
                 }
             }
             catch (Exception)

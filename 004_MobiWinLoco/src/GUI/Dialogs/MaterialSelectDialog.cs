@@ -55,7 +55,7 @@ namespace MobiWinLoco.GUI.Dialogs
                     double amount = 0;
                     // Invariant culture means only a dot is read as the decimal separator, so
                     // "12,5" does not parse and gives 0.
-                    double.TryParse(etAmount.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out amount);
+                    double.TryParse(etAmount.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out amount);
 
                     var materialLoad = new MaterialLoadModel
                     {

@@ -96,10 +96,11 @@ namespace MobiWinLoco.GUI.Dialogs
                     double amount = 0;
                     double maxLoad = 0;
 
-                    // Unparseable or empty input becomes 0; range checks are left to the caller,
-                    // which can reopen the dialog with a ValidationFault.
-                    double.TryParse(etAmount.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out amount);
-                    double.TryParse(etMaxLoad.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out maxLoad);
+                    // Unparseable or empty input, such as "12,5" with its comma, becomes 0; range
+                    // checks are left to the caller, which can reopen the dialog with a
+                    // ValidationFault.
+                    double.TryParse(etAmount.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out amount);
+                    double.TryParse(etMaxLoad.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out maxLoad);
 
                     // MaterialValue must hold an integer load type id in this mode; a non-numeric
                     // value from the configuration ends the dialog as Negative with a null

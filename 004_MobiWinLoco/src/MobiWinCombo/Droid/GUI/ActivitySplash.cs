@@ -13,9 +13,9 @@ using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 namespace MobiWinCombo.Droid.GUI {
 
     [Activity(Label = "Loco"
-        , Icon = "@drawable/ic_launcher", MainLauncher = true, NoHistory = true, Name = "se.cytarix.mobiwinposition.android.ActivitySplash"
+        , Icon = "@drawable/ic_launcher", MainLauncher = true, Name = "se.cytarix.mobiwinposition.android.ActivitySplash"
         , Theme = "@style/Splash")]
-    public class ActivitySplash : AppCompatActivity {
+    public class ActivitySplash : AppCompatActivity, IOnFailureListener {
         /// <summary>
         /// Static, so the flag lasts for the whole process. Once login has been started, any later
         /// splash creation skips the update check and goes straight to login.
@@ -35,12 +35,17 @@ namespace MobiWinCombo.Droid.GUI {
             base.OnCreate(savedInstanceState);
             if (activityStarted) {
                 this.StartActivity(new Intent(this, typeof(MobiWinLoco.GUI.ActivityLogin)));
+                Finish();
                 return;
             }
             IAppUpdateManager appUpdateManager = AppUpdateManagerFactory.Create(this);
-            // The update check is asynchronous and only a success listener is registered. All
-            // navigation after the check therefore happens inside AppUpdateSuccessListener.
-            appUpdateManager.AppUpdateInfo.AddOnSuccessListener(new AppUpdateSuccessListener(appUpdateManager, this, RequestUpdate, this.Intent, AppUpdateTypeSupported));
+            // The update check is asynchronous. After a check, navigation happens inside
+            // AppUpdateSuccessListener; a failed check goes on to login from OnFailure.
+            appUpdateManager.AppUpdateInfo.AddOnSuccessListener(new AppUpdateSuccessListener(appUpdateManager, this, RequestUpdate, this.Intent, AppUpdateTypeSupported))
+                .AddOnFailureListener(this);
+        }
+        public void OnFailure(Java.Lang.Exception e) {
+            StartActivityLogin();
         }
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) {
             base.OnActivityResult(requestCode, resultCode, data);
@@ -71,9 +76,14 @@ namespace MobiWinCombo.Droid.GUI {
             }
 
         }
+        /// <summary>
+        /// The splash is finished here rather than kept out of history, so that the update flow's
+        /// result still reaches OnActivityResult.
+        /// </summary>
         private void StartActivityLogin() {
             activityStarted = true;
             this.StartActivity(new Intent(this, typeof(MobiWinLoco.GUI.ActivityLogin)));
+            Finish();
         }
     }
     public class AppUpdateSuccessListener : Java.Lang.Object, IOnSuccessListener {
